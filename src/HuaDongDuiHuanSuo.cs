@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public class HuaDongDuiHuanSuo : MonoBehaviour
+{
+    public List<GameObject> items;
+    /// <summary>
+    /// Each item name maps to its sprite at Init, and Sync looks up sprites by each item's current
+    /// name.
+    /// </summary>
+    private Dictionary<string, Sprite> dic;
+    private GameObject curPos;
+    private CallBack call;
+    private bool isPlay;
+
+    public void Init(CallBack callBack)
+    {
+        call = callBack;
+        dic = new Dictionary<string, Sprite>();
+        for (int i = 0; i < items.Count; i++)
+        {
+            UGUIEventListener.Get(items[i], AudioManager.AudioSoundType.anniu1).onClick = DuiHuan;
+            Sprite sprite = items[i].GetComponent<Image>().sprite;
+            dic.Add(items[i].name, sprite);
+            // The item showing the "touming" sprite is the empty slot. If none shows it, curPos
+            // stays null.
+            if (sprite.name == "touming")
+            {
+                curPos = items[i];
+            }
+        }
+    }
+
+    /// <summary>
+    /// 恢复初始状态
+    /// </summary>
+    public void Sync()
+    {
+        if (dic.Count > 0)
+        {
+            for (int i = 0; i < items.Count; i++)
+            {
+                items[i].GetComponent<Image>().sprite = dic[items[i].name];
+            }
+        }
+    }
+
+    private void DuiHuan(GameObject go)
+    {
+        // Clicks on the empty slot are ignored.
+        if(isPlay ||go==curPos)return;
+        // This is the adjacency table. A clicked item moves only when the empty slot currently
+        // carries one of the listed names. Names mark board positions because MoveToTarget swaps
+        // them along with positions.
+        switch (go.name)
+        {
+            case "w23-m3-an2":
+                if (curPos.name == "touming" || curPos.name == "w23-m3-an3" || curPos.name == "w23-m3-an4")
+                {
+                    MoveToTarget(go);
+                }
+                break;
+            case "w23-m3-an3":
+                if (curPos.name == "touming" || curPos.name == "w23-m3-an2")
+                {
+                    MoveToTarget(go);
+                }
+                break;
+            case "w23-m3-an4":
+                if (curPos.name == "w23-m3-an2" || curPos.name == "w23-m3-an1")
+                {
+                    MoveToTarget(go);
+                }
+                break;
+            case "w23-m3-an1":
+                if (curPos.name == "touming" || curPos.name == "w23-m3-an4")
+                {
+                    MoveToTarget(go);
+                }
+                break;
+            case "touming":
+                if (curPos.name == "w23-m3-an2" || curPos.name == "w23-m3-an1" || curPos.name == "w23-m3-an3")
+                {
+                    MoveToTarget(go);
+                }
+                break;
+            default:
+                break;
+        }
+    }
+
+    private void MoveToTarget(GameObject go)
+    {
+        CommonAnimation commonAnimation = GameTool.GetCom<CommonAnimation>(go);
+        // Position and names are captured before the animation because the end callback moves the
+        // empty slot to the clicked item's old place.
+        Vector2 goVec = new Vector2(go.transform.localPosition.x, go.transform.localPosition.y);
+        string goName = go.name;
+        string curName = curPos.name;
+        commonAnimation.pointList.Clear();
+        commonAnimation.time = 0.3f;
+        // The path runs from the clicked item to the empty slot over 0.3 seconds.
+        commonAnimation.pointList.Add(go.transform.localPosition);
+        commonAnimation.pointList.Add(curPos.transform.localPosition);
+        commonAnimation.pointEndAction = () =>
+            {
+            isPlay = false;
+            // Names are exchanged along with positions so each name keeps identifying a board
+            // position for the switch and the solved check.
+            curPos.name = goName;
+            curPos.transform.localPosition = goVec;
+            go.name = curName;
+                // Solved means every item's name matches its sprite name. call may be null.
+                GameObject gameObject = items.Find(p => { return p.name != p.GetComponent<Image>().sprite.name; });
+                if (gameObject == null&&call!=null)
+                {
+                    call();
+                }
+            };
+        commonAnimation.Play();
+        AudioManager.Instance.PlaySound(AudioManager.AudioSoundType.anniu1);
+    }
+}
