@@ -93,7 +93,7 @@ public class LevelFrame : Frame
     {
         base.Close();
     }
-    public void IsPass(bool pass)
+    public void IsPass(bool pass = true)
     {
         isPass = pass;
         //TextMask 版本

@@ -65,7 +65,7 @@ public class MenuFrame : Frame
 	///  设置物品
 	/// </summary>
 	/// <param name="goods"></param>
-	public void SetItemGoods(GameObject goods, CallBack<string, string> callBack)
+	public void SetItemGoods(GameObject goods, CallBack<string, string> callBack = null)
 	{
 
 		// Four slots, named Item0 to Item3, are created on the first pick-up.
