@@ -93,7 +93,7 @@ namespace UnityEngine
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
             if (typeof(Delegate).IsAssignableFrom(t) || t.IsGenericType) return false;
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
-                || typeof(UnityEventBase).IsAssignableFrom(t) || (t.IsValueType && t.Namespace == "UnityEngine") || t.IsSerializable;
+                || typeof(UnityEventBase).IsAssignableFrom(t) || (t.IsValueType && t.Namespace == "UnityEngine") || (t.Attributes & TypeAttributes.Serializable) != 0;
         }
     }
 }
