@@ -102,7 +102,7 @@ public static class Player
         ExecuteEvents.ExecuteHierarchy<IEndDragHandler>(dragged ?? what, h => h.OnEndDrag(data));
     }
 
-    // The active objects that show something, by depth, then the sounds playing.
+    // The active objects that show something (not scaled to nothing), by depth, then the sounds playing.
     public static void Look()
     {
         foreach (var root in Host.Roots()) Print(root, 0, 1);
@@ -113,7 +113,7 @@ public static class Player
 
     static void Print(GameObject go, int depth, float alpha)
     {
-        if (!go.activeSelf) return;
+        if (!go.activeSelf || go.transform.localScale.x == 0) return;
         var group = go.GetComponent<CanvasGroup>();
         if (group != null) alpha *= group.alpha;
         string text = "";

@@ -1,0 +1,82 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The rules of the level puzzles, on the levels' own views.
+public class PuzzleTests
+{
+    static string Blank()
+    {
+        return Game.Level.GetComponentInChildren<HuaDongSuo>().dongSuoItems.Single(i => i.tuPian == KeyData.kong).name;
+    }
+
+    [Fact]
+    public void TheSlidingLockMovesTheTileBesideTheBlankAndStopsAtEdges()
+    {
+        Game.Start(8);
+        Game.Open(8);
+        Game.Play("click door");
+        Assert.Equal("3", Blank());
+        Game.Play("swipe 3 50 0", "swipe 3 10 10");
+        Assert.Equal("3", Blank());
+        Game.Play("swipe 3 0 -50");
+        Assert.Equal("0", Blank());
+        Assert.Equal("w8-m2-k1", Game.Get<HuaDongSuoItem>("3").tuPian);
+        Game.Play("swipe 0 0 -50");
+        Assert.Equal("0", Blank());
+        Game.Play("swipe 0 -50 0", "swipe 1 0 50");
+        Assert.Equal("4", Blank());
+        Assert.False(Game.Level.isPass);
+    }
+
+    [Fact]
+    public void SwapTilesSelectSwapAndDeselect()
+    {
+        Game.Start(18);
+        Game.Open(18);
+        Game.Play("click tuBtn");
+        string first = Game.Get<Image>("tu1").sprite.name, second = Game.Get<Image>("tu2").sprite.name;
+        Game.Play("click tu1");
+        Assert.NotNull(Game.Active("tu1/select"));
+        Game.Play("click tu1");
+        Assert.Null(Game.Active("tu1/select"));
+        Game.Play("click tu1", "click tu2");
+        Assert.Equal(second, Game.Get<Image>("tu1").sprite.name);
+        Assert.Equal(first, Game.Get<Image>("tu2").sprite.name);
+        Assert.Null(Game.Active("tu1/select"));
+        Assert.Null(Game.Active("tu2/select"));
+    }
+
+    [Fact]
+    public void ClockHandsWrapAndSixWrongOnesStartAgain()
+    {
+        Game.Start(14);
+        Game.Open(14);
+        var manage = ((LevelFrame_14)Game.Level).zhenManage;
+        string Icons() => string.Concat(manage.grid.Cast<Transform>().Select(t => t.name));
+        Game.Play("click anim", "click anim", "click num1Btn");
+        Assert.Equal("", Icons());
+        Game.Play("click shunTog", "click num2Btn", "click num2Btn", "click num2Btn");
+        Assert.Equal("341", Icons());
+        Game.Play("click shunTog", "click niTog", "click num2Btn", "click num1Btn");
+        Assert.Equal("34145", Icons());
+        Game.Play("click num1Btn");
+        Assert.Equal("", Icons());
+        Assert.NotNull(Game.Active("zhenManage/1"));
+    }
+
+    [Fact]
+    public void AWrongSliderPutsThemAllBack()
+    {
+        Game.Start(12);
+        Game.Open(12);
+        Game.Play("click baoXianBtn", "slide 3 1");
+        Assert.False(Game.Get<Slider>("3/slider").interactable);
+        Game.Play("slide 4 1");
+        Assert.Equal("red", Game.Get<Image>("4/title").sprite.name);
+        Game.Play("wait 0.5");
+        foreach (Transform item in Game.Active("keyManager/grid").transform)
+            Assert.True(item.GetComponentInChildren<Slider>().value == 0 && item.GetComponentInChildren<Slider>().interactable);
+    }
+}
