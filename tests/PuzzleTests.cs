@@ -6,6 +6,25 @@ using Xunit;
 // The rules of the level puzzles, on the levels' own views.
 public class PuzzleTests
 {
+    [Fact]
+    public void TheKeypadTypesTrimsClearsAndOpensTheDoorOnTheRightCode()
+    {
+        Game.Start(2);
+        Game.Open(2);
+        Game.Play("click door", "click One", "click Zero", "click Clear");
+        var input = Game.Get<Text>("Input_Num");
+        Assert.Equal("1", input.text);
+        Game.Play("click Two", "click Three", "click Four", "click Five");
+        Assert.Equal("2345", input.text);
+        Game.Play("click Enter");
+        Assert.Equal("", input.text);
+        Game.Play("click Two", "click Seven", "click One", "click Three", "click Enter", "wait 0.3");
+        Assert.False(Game.Level.isPass);
+        Game.Play("wait 0.1");
+        Assert.True(Game.Level.isPass);
+        Assert.Null(Game.Active("Input_Num"));
+    }
+
     static string Blank()
     {
         return Game.Level.GetComponentInChildren<HuaDongSuo>().dongSuoItems.Single(i => i.tuPian == KeyData.kong).name;
