@@ -120,6 +120,15 @@ public class JobTests
         Game.Play("click backPanelBtn");
         Assert.Null(Game.Active("dayiPanel"));
         Assert.Null(Game.Active("backPanelBtn"));
+
+        // A close-up opened from another goes back to it first.
+        Game.Start(29);
+        Game.Open(29);
+        Game.Play("click openBtn", "click getKeyImage2", "click backPanelBtn");
+        Assert.NotNull(Game.Active("boxPanel"));
+        Assert.Null(Game.Active("keyPanel"));
+        Game.Play("click backPanelBtn");
+        Assert.Null(Game.Active("boxPanel"));
     }
 
     [Fact]
