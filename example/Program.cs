@@ -19,7 +19,7 @@ while ((line = Console.ReadLine()) != null)
     {
         if (!Player.Do(line)) break;
     }
-    catch (ArgumentException e)
+    catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
     {
         Console.WriteLine(e.Message);
     }

@@ -34,6 +34,7 @@ public class JobTests
         Game.Start();
         Game.Restart(language);
         Assert.Equal(code, MainController.Instance.tuLanguage);
+        Assert.Equal("Pick up the key and drop it on the door.", LTLocalization.GetText("1"));
     }
 
     [Fact]
