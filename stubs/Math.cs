@@ -69,6 +69,5 @@ namespace UnityEngine
         static System.Random rng = new System.Random(0);
         public static void InitState(int seed) { rng = new System.Random(seed); }
         public static int Range(int min, int max) { return rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
 }

@@ -14,7 +14,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+        public Transform parent { get { return parentTransform; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
