@@ -78,11 +78,12 @@ public static class Player
     static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
     // The active object of that name or path; the one drawn last (on top) when there are several.
-    public static GameObject Target(string name)
+    public static GameObject Find(string name)
     {
-        return Host.Roots().SelectMany(Host.Walk).LastOrDefault(g => g.activeInHierarchy && (g.name == name || Host.PathOf(g).EndsWith("/" + name)))
-            ?? throw new ArgumentException("no active object " + name);
+        return Host.Roots().SelectMany(Host.Walk).LastOrDefault(g => g.activeInHierarchy && (g.name == name || Host.PathOf(g).EndsWith("/" + name)));
     }
+
+    static GameObject Target(string name) { return Find(name) ?? throw new ArgumentException("no active object " + name); }
 
     static PointerEventData Pointer(GameObject at)
     {

@@ -38,10 +38,7 @@ static class Game
         return s;
     }
 
-    public static GameObject Active(string name)
-    {
-        return Host.Roots().SelectMany(Host.Walk).LastOrDefault(g => g.activeInHierarchy && (g.name == name || Host.PathOf(g).EndsWith("/" + name)));
-    }
+    public static GameObject Active(string name) { return Player.Find(name); }
 
     public static T Get<T>(string name) { return Active(name).GetComponent<T>(); }
 
