@@ -13,7 +13,7 @@ public enum TipType
 /// </summary>
 public class TipManager : Singleton<TipManager>
 {
-    public GameObject OpenTip(TipType type, string text, float time = 0, CallBack confirm = null)
+    public void OpenTip(TipType type, string text, float time = 0, CallBack confirm = null)
     {
         GameObject tip = BundleManager.Instance.GetGameObject("Tips/" + type);
         UIUtils.AttachAndReset(tip, FrameManager.Instance.transform, type.ToString());
@@ -37,6 +37,5 @@ public class TipManager : Singleton<TipManager>
         {
             Object.Destroy(tip, time);
         }
-        return tip;
     }
 }
