@@ -119,6 +119,7 @@ public class HuaDongDuiHuanSuo : MonoBehaviour
                     call();
                 }
             };
+        isPlay = true;
         commonAnimation.Play();
         AudioManager.Instance.PlaySound(AudioManager.AudioSoundType.anniu1);
     }

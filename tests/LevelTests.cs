@@ -12,7 +12,7 @@ public class LevelTests
     [InlineData(5, "click beiZiBtn; click backPanelBtn; click door; click One; click Zero; click Five; click Three; click Enter; wait 0.5")]
     [InlineData(6, "click getKeyImage1; click openPanelBtn; click 2; click 1; click 1; click 2; click 2; click 2; click 1; click 2; click key; drag Item0 door")]
     [InlineData(7, "click openPanelBtn; click backPanelBtn; click door; click Three; click Seven; click Nine; click Three; click Enter; wait 0.5")]
-    [InlineData(8, "click door; swipe 0 0 -50; swipe 1 -50 0; swipe 2 -50 0; swipe 5 0 50; swipe 4 50 0; wait 1")]
+    [InlineData(8, "click door; swipe 0 0 -50; swipe 1 -50 0; swipe 4 0 50; swipe 3 50 0; swipe 6 0 50; swipe 7 -50 0; swipe 4 0 -50; swipe 5 -50 0; swipe 2 0 -50; swipe 1 50 0; swipe 0 50 0; swipe 3 0 50; swipe 6 0 50; swipe 7 -50 0; swipe 4 0 -50; swipe 3 50 0; swipe 6 0 50; swipe 7 -50 0; swipe 8 -50 0; swipe 5 0 -50; swipe 4 50 0; wait 1")]
     [InlineData(9, "click OpenPanelBtn; click backPanelBtn; click door; click Five; click Four; click Eight; click Seven; click Enter; wait 0.5")]
     [InlineData(10, "click door; click grid/0; click grid/0; click grid/0; click grid/0; click grid/0; click grid/0; click grid/0; click grid/1; click grid/1; click grid/1; click grid/1; click grid/2; click grid/3; click grid/3; wait 0.5")]
     [InlineData(11, "click openMuBanBtn; click zhiTiaoBtn; click muBanBtn; click zhiTiaoBtn; click Item0; wait 0.5; click ShowNode; click backPanelBtn; click door; click Nine; click Five; click Four; click Two; click Enter; wait 0.5")]

@@ -44,9 +44,20 @@ public class PuzzleTests
         Assert.Equal("w8-m2-k1", Game.Get<HuaDongSuoItem>("3").tuPian);
         Game.Play("swipe 0 0 -50");
         Assert.Equal("0", Blank());
-        Game.Play("swipe 0 -50 0", "swipe 1 0 50");
+        Game.Play("swipe 1 -50 0", "swipe 2 -50 0", "swipe 5 0 50", "swipe 4 50 0", "wait 1");
         Assert.Equal("4", Blank());
         Assert.False(Game.Level.isPass);
+    }
+
+    [Fact]
+    public void TheSwapLockIgnoresATapWhileATileMoves()
+    {
+        Game.Start(23);
+        Game.Open(23);
+        Game.Play("click openBtn", "click w23-m3-an1", "click w23-m3-an3", "wait 0.5");
+        Assert.NotNull(Game.Active("w23-m3-an1"));
+        Game.Play("click w23-m3-an4", "wait 0.5", "click w23-m3-an2", "wait 0.5", "click w23-m3-an3", "wait 0.5", "click touming", "wait 1.5");
+        Assert.True(Game.Level.isPass);
     }
 
     [Fact]
