@@ -64,7 +64,11 @@ public class CommonAnimation : MonoBehaviour
         {
             // Each leg between two points takes an equal share of the time.
             float leg = t * (pointList.Count - 1);
-            int i = System.Math.Min((int)leg, pointList.Count - 2);
+            int i = (int)leg;
+            if (i > pointList.Count - 2)
+            {
+                i = pointList.Count - 2;
+            }
             transform.localPosition = Vector3.Lerp(pointList[i], pointList[i + 1], leg - i);
         }
         else

@@ -16,7 +16,11 @@ public static class LTLocalization
         if (texts == null || language != Application.systemLanguage)
         {
             language = Application.systemLanguage;
-            TextAsset asset = Resources.Load<TextAsset>("Localization/" + language) ?? Resources.Load<TextAsset>("Localization/English");
+            TextAsset asset = Resources.Load<TextAsset>("Localization/" + language);
+            if (asset == null)
+            {
+                asset = Resources.Load<TextAsset>("Localization/English");
+            }
             texts = JsonMapper.ToObject(asset.text);
         }
         return texts.TryGetString(key);

@@ -21,11 +21,11 @@ public class Node : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the node; with isOpenLast the node that was open before it opens again.
+    /// Hides the node. Every node closes with isOpenLast false: none opens the one before again.
     /// </summary>
     public virtual void Close(bool isOpenLast = false)
     {
         gameObject.SetActive(false);
-        NodeManager.Closed(this, isOpenLast);
+        NodeManager.Closed(this);
     }
 }

@@ -7,29 +7,23 @@ using UnityEngine;
 public static class NodeManager
 {
     public static string currentNodeName;
-    static Node lastNode;
 
     /// <summary>
-    /// isCloseCurrent closes the node open now first; isRecordLast keeps it so that closing the
-    /// new node with isOpenLast opens it again.
+    /// isCloseCurrent closes the node open now first.
     /// </summary>
     public static T OpenNode<T>(string path = null, bool isCloseCurrent = false, bool isRecordLast = false) where T : Node
     {
         Node current = FindNode(currentNodeName);
-        if (current != null && current.gameObject.activeSelf && !(current is T))
+        if (isCloseCurrent && current != null && current.GetType() != typeof(T))
         {
-            if (isCloseCurrent)
-            {
-                current.gameObject.SetActive(false);
-            }
-            lastNode = isRecordLast ? current : null;
+            current.gameObject.SetActive(false);
         }
 
         Transform parent = FrameManager.Instance.CurrentFrame != null ? FrameManager.Instance.CurrentFrame.transform : FrameManager.Instance.transform;
         T node = parent.GetComponentInChildren<T>(true);
         if (node == null)
         {
-            GameObject obj = BundleManager.Instance.GetGameObject(path ?? "Nodes/" + typeof(T).Name);
+            GameObject obj = BundleManager.Instance.GetGameObject("Nodes/" + typeof(T).Name);
             UIUtils.AttachAndReset(obj, parent, typeof(T).Name);
             node = obj.GetComponent<T>();
             node.Init();
@@ -48,18 +42,12 @@ public static class NodeManager
         }
     }
 
-    internal static void Closed(Node node, bool isOpenLast)
+    public static void Closed(Node node)
     {
         if (node.name == currentNodeName)
         {
             currentNodeName = null;
         }
-        if (isOpenLast && lastNode != null)
-        {
-            currentNodeName = lastNode.name;
-            lastNode.Open();
-        }
-        lastNode = null;
     }
 
     static Node FindNode(string name)

@@ -7,8 +7,8 @@ using UnityEngine;
 public class SetTimeout : MonoBehaviour
 {
     static SetTimeout runner;
-    readonly List<float> times = new List<float>();
-    readonly List<CallBack> calls = new List<CallBack>();
+    List<float> times = new List<float>();
+    List<CallBack> calls = new List<CallBack>();
 
     /// <summary>Runs callBack once, seconds from now; callers always pass once as true.</summary>
     public static void add(float seconds, CallBack callBack, bool once)

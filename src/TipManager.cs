@@ -9,7 +9,7 @@ public enum TipType
 
 /// <summary>
 /// Shows a tip view ("Tips/" plus the type name) with a text above the frames. A click on the tip
-/// closes it; an alert's ConfirmBtn runs confirm first. A simple tip given a time closes after it.
+/// closes it; an alert's ConfirmBtn runs confirm first.
 /// </summary>
 public class TipManager : Singleton<TipManager>
 {
@@ -32,10 +32,6 @@ public class TipManager : Singleton<TipManager>
                     confirm();
                 }
             };
-        }
-        else if (time > 0)
-        {
-            Object.Destroy(tip, time);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace GoogleMobileAds { }
 
 namespace GoogleMobileAds.Api
 {
-    public enum AdPosition { Top, Bottom, Center }
+    public enum AdPosition { Bottom, Center }
 
     public class AdSize
     {

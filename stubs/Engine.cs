@@ -80,7 +80,7 @@ namespace UnityEngine
         public static Camera main { get { return null; } }
     }
 
-    public enum SystemLanguage { Chinese, English, Japanese, Korean, ChineseSimplified, ChineseTraditional, Unknown }
+    public enum SystemLanguage { Chinese, English, Japanese, Korean, ChineseSimplified, ChineseTraditional }
 
     public static class Application
     {

@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        static readonly List<(Object obj, float time)> destroys = new List<(Object, float)>();
+        static readonly List<Object> destroys = new List<Object>();
         static readonly List<(MonoBehaviour target, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
         public static bool quit;
 
@@ -38,11 +38,9 @@ namespace UnityEngine
                 invokes.Remove(inv);
                 if (inv.target) Call(inv.target, inv.method);
             }
-            foreach (var d in destroys.Where(d => d.time <= Time.time + 1e-4f).ToList())
-            {
-                destroys.Remove(d);
-                DestroyNow(d.obj);
-            }
+            var due = destroys.ToList();
+            destroys.Clear();
+            foreach (var d in due) DestroyNow(d);
             Input.keys.Clear();
         }
 
@@ -89,13 +87,13 @@ namespace UnityEngine
             if (m.destroyed || !m.gameObject.inScene) return;
             bool on = m.gameObject.activeInHierarchy;
             if (on && !m.awoken) { m.awoken = true; Call(m, "Awake"); }
-            on = on && m.enabled && !m.destroyed;
+            on = on && !m.destroyed;
             if (on == m.live) return;
             m.live = on;
             Call(m, on ? "OnEnable" : "OnDisable");
         }
 
-        internal static void Destroy(Object obj, float t) { if (obj) destroys.Add((obj, Time.time + t)); }
+        internal static void Destroy(Object obj) { if (obj) destroys.Add(obj); }
 
         internal static void DestroyNow(Object obj)
         {
@@ -144,7 +142,7 @@ namespace UnityEngine
         public static float time;
     }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     public static class Input
     {

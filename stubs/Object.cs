@@ -24,7 +24,7 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return !(o is null) && !o.destroyed; }
         public override string ToString() { return name; }
 
-        public static void Destroy(Object obj, float t = 0) { Host.Destroy(obj, t); }
+        public static void Destroy(Object obj) { Host.Destroy(obj); }
         public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
         public static T Instantiate<T>(T original) where T : Object { return Cloner.Clone(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return Cloner.Clone(original, parent); }
@@ -98,16 +98,13 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
     }
 
     public class Behaviour : Component
     {
-        bool isEnabled = true;
-        public bool enabled { get { return isEnabled; } set { isEnabled = value; if (this is MonoBehaviour m) Host.Refresh(m); } }
-        public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
+        public bool isActiveAndEnabled { get { return gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour

@@ -8,17 +8,9 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T>(T arg);
 
     public abstract class UnityEventBase { }
-
-    public class UnityEvent : UnityEventBase
-    {
-        readonly List<UnityAction> calls = new List<UnityAction>();
-        public void AddListener(UnityAction call) { calls.Add(call); }
-        public void Invoke() { foreach (var c in calls.ToList()) c(); }
-    }
 
     public class UnityEvent<T> : UnityEventBase
     {
@@ -85,11 +77,7 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Button : Selectable, IPointerClickHandler
-    {
-        public UnityEvent onClick = new UnityEvent();
-        public void OnPointerClick(PointerEventData eventData) { if (interactable) onClick.Invoke(); }
-    }
+    public class Button : Selectable { }
 
     public class Toggle : Selectable, IPointerClickHandler
     {

@@ -11,8 +11,11 @@ static class Game
     public static string Data;
     static readonly StringWriter output = new StringWriter();
 
+    static Game() { AppDomain.CurrentDomain.ProcessExit += (s, e) => Clean(); }
+
     public static void Start(int progress = 1)
     {
+        Clean();
         Data = Directory.CreateTempSubdirectory("escape").FullName;
         if (progress > 1) File.WriteAllText(Path.Combine(Data, "set.json"), "{\"level\":\"" + progress + "\"}");
         Restart();
@@ -25,6 +28,8 @@ static class Game
         output.GetStringBuilder().Clear();
         Player.Start(Data, language);
     }
+
+    static void Clean() { if (Data != null) Directory.Delete(Data, true); }
 
     public static bool Play(params string[] lines) { return lines.All(Player.Do); }
 

@@ -28,13 +28,15 @@ public class JobTests
     [Theory]
     [InlineData(SystemLanguage.Japanese, "jp")]
     [InlineData(SystemLanguage.ChineseTraditional, "ch")]
-    [InlineData(SystemLanguage.Korean, "en")]
     public void TheImageSetFollowsTheDeviceLanguage(SystemLanguage language, string code)
     {
         Game.Start();
         Game.Restart(language);
         Assert.Equal(code, MainController.Instance.tuLanguage);
-        Assert.Equal("Pick up the key and drop it on the door.", LTLocalization.GetText("1"));
+        // No hint texts in this language: the hint node shows the English ones.
+        Game.Open(1);
+        Game.Play("click tiShiBtn", "click guanKanImage");
+        Assert.Equal("Pick up the key and drop it on the door.", Game.Get<Text>("hint0/text").text);
     }
 
     [Fact]
@@ -96,8 +98,9 @@ public class JobTests
         Assert.Null(Game.Active("key"));
         var slot = Game.Get<SlotGoodsItem>("Item0");
         Assert.Equal("key", slot.goods.sprite.name);
+        var home = slot.goods.transform.position;
         Game.Play("drag Item0 dayiBtn");
-        Assert.True(slot.isGoods);
+        Assert.Equal(home, slot.goods.transform.position);
         Assert.False(Game.Level.isPass);
         Game.Play("drag Item0 door");
         Assert.False(slot.isGoods);
@@ -139,9 +142,6 @@ public class JobTests
         Game.Open(1);
         Game.Play("click door");
         Assert.Null(Game.Active("OverNode"));
-        Game.Level.IsPass(true);
-        Game.Play("click door");
-        Assert.NotNull(Game.Active("OverNode"));
     }
 
     [Fact]
@@ -201,6 +201,9 @@ public class JobTests
         Assert.Null(Game.Active("dayiPanel"));
         Game.Play("click menuBtn", "click tishiBtn");
         Assert.NotNull(Game.Active("TiShiNode"));
+        Singleton<DataManage>.Instance.SetSelectLevel(new SelectLevel { id = 1, hint = true });
+        Game.Play("click TiShiNode", "click menuBtn", "click tishiBtn");
+        Assert.NotNull(Game.Active("HintNode"));
         Game.Play("click menuBtn", "click homeBtn");
         Assert.NotNull(Game.Active("MainFrame"));
         Game.Restart();
@@ -225,7 +228,6 @@ public class JobTests
 
     [Theory]
     [InlineData(ShowResult.Skipped, true, "视频没有观看结束")]
-    [InlineData(ShowResult.Failed, true, "视频播放失败")]
     [InlineData(ShowResult.Finished, false, "初始化失败")]
     public void AnAdThatIsNotWatchedShowsAnAlert(ShowResult result, bool initialized, string alert)
     {

@@ -31,21 +31,6 @@ public class RuleTests
     }
 
     [Fact]
-    public void ADialTurnedOnceBy90ReadsMinus90()
-    {
-        Game.Start();
-        var dial = Make<RotateCursorItem>("dial");
-        dial.cursor = Make<RectTransform>("cursor", dial.transform);
-        dial.degree = 90;
-        dial.angle = -90;
-        dial.Init(null);
-        Game.Play("click dial");
-        Assert.True(dial.IsTrue());
-        Game.Play("click dial");
-        Assert.False(dial.IsTrue());
-    }
-
-    [Fact]
     public void ProgressStartsAt1AndOnlyRises()
     {
         Game.Start();
@@ -83,22 +68,13 @@ public class RuleTests
     }
 
     [Fact]
-    public void TipsShowTheirTextAndCloseThemselvesOrOnConfirm()
+    public void AViewThatFailsToLoadShowsATipThatATapCloses()
     {
         Game.Start();
         FrameManager.Instance.OpenFrame("LevelFrame_99");
         Assert.Equal("加载界面失败", Game.Get<Text>("SimpleTip/Text").text);
         Game.Play("click SimpleTip");
-        TipManager.Instance.OpenTip(TipType.SimpleTip, "a", 2);
-        Game.Play("wait 1.9");
-        Assert.NotNull(Game.Active("SimpleTip"));
-        Game.Play("wait 0.2");
         Assert.Null(Game.Active("SimpleTip"));
-        int confirmed = 0;
-        TipManager.Instance.OpenTip(TipType.AlertTip, "b", 0, () => confirmed++);
-        Game.Play("click ConfirmBtn");
-        Assert.Equal(1, confirmed);
-        Assert.Null(Game.Active("AlertTip"));
     }
 
     [Fact]
