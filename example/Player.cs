@@ -9,6 +9,8 @@ using UnityEngine.UI;
 
 public static class Player
 {
+    public const string Commands = "commands: click NAME, drag NAME TARGET, swipe NAME DX DY, slide NAME VALUE, key escape, wait SECONDS, look, quit";
+
     // A new run of the game: saved data in dataFolder, the device set to language.
     public static void Start(string dataFolder, SystemLanguage language = SystemLanguage.English)
     {
@@ -68,7 +70,7 @@ public static class Player
             case "quit":
                 return false;
             default:
-                Console.WriteLine("commands: click NAME, drag NAME TARGET, swipe NAME DX DY, slide NAME VALUE, key escape, wait SECONDS, look, quit");
+                Console.WriteLine(Commands);
                 return true;
         }
         Host.Step();
@@ -78,10 +80,7 @@ public static class Player
     static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
     // The active object of that name or path; the one drawn last (on top) when there are several.
-    public static GameObject Find(string name)
-    {
-        return Host.Roots().SelectMany(Host.Walk).LastOrDefault(g => g.activeInHierarchy && (g.name == name || Host.PathOf(g).EndsWith("/" + name)));
-    }
+    public static GameObject Find(string name) { return GameObject.Find(name); }
 
     static GameObject Target(string name) { return Find(name) ?? throw new ArgumentException("no active object " + name); }
 

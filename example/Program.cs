@@ -11,7 +11,7 @@ for (int i = 0; i + 1 < args.Length; i += 2)
     if (args[i] == "--language") language = Enum.Parse<SystemLanguage>(args[i + 1]);
 }
 Player.Start(System.IO.Path.GetFullPath(data), language);
-Console.WriteLine("commands: click NAME, drag NAME TARGET, swipe NAME DX DY, slide NAME VALUE, key escape, wait SECONDS, look, quit");
+Console.WriteLine(Player.Commands);
 string line;
 while ((line = Console.ReadLine()) != null)
 {

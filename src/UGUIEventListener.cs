@@ -16,12 +16,7 @@ public class UGUIEventListener : MonoBehaviour, IPointerClickHandler, IPointerUp
 
     public static UGUIEventListener Get(GameObject go)
     {
-        UGUIEventListener listener = go.GetComponent<UGUIEventListener>();
-        if (listener == null)
-        {
-            listener = go.AddComponent<UGUIEventListener>();
-        }
-        return listener;
+        return GameTool.GetCom<UGUIEventListener>(go);
     }
 
     public static UGUIEventListener Get(GameObject go, AudioManager.AudioSoundType soundType)

@@ -2,7 +2,6 @@
 // Resources), AudioSource, Animator, Canvas, CanvasGroup, Camera, Application, Screen, Debug,
 // RectTransformUtility, SystemLanguage.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
@@ -61,10 +60,10 @@ namespace UnityEngine
         public void UnPause() { playing = clip != null; }
     }
 
+    // Nothing is drawn here, so animator parameters change nothing.
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public void SetBool(string name, bool value) { bools[name] = value; }
+        public void SetBool(string name, bool value) { }
     }
 
     public class Canvas : Behaviour { }

@@ -46,13 +46,11 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Roots() { return objects.Where(o => o.transform.parent == null && o.inScene && !o.destroyed).ToList(); }
 
-        // An active scene object by name, or by the end of its path.
+        // An active scene object by name, or by the end of its path; the one drawn last (on top)
+        // when there are several.
         internal static GameObject Find(string name)
         {
-            foreach (var root in Roots())
-                foreach (var go in Walk(root))
-                    if (go.activeInHierarchy && (go.name == name || PathOf(go).EndsWith("/" + name))) return go;
-            return null;
+            return Roots().SelectMany(Walk).LastOrDefault(g => g.activeInHierarchy && (g.name == name || PathOf(g).EndsWith("/" + name)));
         }
 
         public static IEnumerable<GameObject> Walk(GameObject go)
@@ -62,7 +60,7 @@ namespace UnityEngine
                 foreach (var g in Walk(child.gameObject)) yield return g;
         }
 
-        public static string PathOf(GameObject go) { return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name; }
+        static string PathOf(GameObject go) { return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name; }
 
         internal static void Added(Component c)
         {
