@@ -204,8 +204,8 @@ public class AudioManager : MonoBehaviour
         //容器内是否存在
         if (sound_clipDict.ContainsKey(soundType))
         {
-            // A temporary source is reused only when its type is a key in sound_clipDict.
-            // Otherwise a new child named after the type is created.
+            // A temporary source is reused when its type is a key in sound_clipDict, which the
+            // clip lookup below fills. Otherwise a new child named after the type is created.
             tempAudio = tempAudioParent.Find(soundType.ToString()).GetComponent<AudioSource>();
         }
         else
@@ -213,7 +213,7 @@ public class AudioManager : MonoBehaviour
             //不存在
             tempAudio = CreateSoundSource(soundType);
         }
-        tempAudio.clip = GetAudioByType(soundType);
+        tempAudio.clip = GetAudioByType(soundType, null);
         tempAudio.loop = isLoop;
         // Temporary sources copy the current effect volume and mute at play time. Later setting
         // changes do not reach sources already playing.

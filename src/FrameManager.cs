@@ -61,7 +61,8 @@ public class FrameManager : MonoBehaviour
         if (frame != null)
         {
             // Runs after the new frame is created, so both the previous level frame and the
-            // previous main frame are torn down whatever the new frame's type is.
+            // previous main frame are torn down whatever the new frame's type is, unless the main
+            // frame is the one being opened again.
             DestroyCurrentFrame(frame.name);
             // A level frame shows the banner ad and a main frame hides it.
             if (frame as LevelFrame)
@@ -117,7 +118,7 @@ public class FrameManager : MonoBehaviour
         {
             DestroyFrame(CurrentFrame);
         }
-        if (mainFrame != null)
+        if (mainFrame != null && mainFrame.name != frameName)
         {
             DestroyFrame(mainFrame);
         }

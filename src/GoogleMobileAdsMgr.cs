@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using UnityEngine;
 
 using GoogleMobileAds;
@@ -26,7 +27,7 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
     /// Ad SDK events can arrive off Unity's main thread, so handlers queue their work here and
     /// Update runs it instead.
     /// </summary>
-    private Queue<Action> callbackQueue = new Queue<Action>();
+    private ConcurrentQueue<Action> callbackQueue = new ConcurrentQueue<Action>();
     
 
     void Awake()
@@ -57,18 +58,25 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
     {
         // Runs every queued action each frame, including any queued while the queue is being
         // drained.
-        while (callbackQueue.Count > 0)
+        Action action;
+        while (callbackQueue.TryDequeue(out action))
         {
-            callbackQueue.Dequeue()();
+            action();
         }
     }
 
     public void OnClick()
     {
-        // Show must come first, because RequestInterstitial destroys the current ad before it
-        // loads the next one.
-        InterstitialAdsShow();
-        RequestInterstitial();
+        // A loaded ad is shown, and its closed handler loads the next one. RequestInterstitial
+        // destroys the current ad, so it runs only when none is loaded.
+        if (interstitialAd.IsLoaded())
+        {
+            InterstitialAdsShow();
+        }
+        else
+        {
+            RequestInterstitial();
+        }
     }
 
     public  void RequestBoxAd()
@@ -85,6 +93,7 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
         Debug.Log("Screen:" + Screen.height + " " + Screen.width + " dpi:" + Screen.dpi + "AdSize:" + adSize.Width + adSize.Height);
 
         BoxView = new BannerView(_boxAdId, AdSize.MediumRectangle, AdPosition.Center);
+        BoxView.Hide();
 
         BoxView.OnAdLoaded += HandleBoxAdLoad;
         BoxView.OnAdFailedToLoad += HandleBoxAdFailedToLoad;
@@ -102,6 +111,7 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
         }
 
                 BannerView = new BannerView(_bannerAdId, AdSize.SmartBanner, AdPosition.Bottom);
+        BannerView.Hide();
 
         BannerView.OnAdLoaded += HandleBannerAdLoad;
         BannerView.OnAdFailedToLoad += HandleBannerAdFailedToLoad;
@@ -148,9 +158,12 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
 
     public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        // Retries in 30 seconds. Invoke finds the method by name, so renaming RequestInterstitial
-        // silently stops the retry.
-        Invoke("RequestInterstitial", 30f);
+        // Retries in 30 seconds, from the main thread. Invoke finds the method by name, so renaming
+        // RequestInterstitial silently stops the retry.
+        callbackQueue.Enqueue(() =>
+        {
+            Invoke("RequestInterstitial", 30f);
+        });
         Debug.Log("插页加载失败");
     }
 
@@ -186,9 +199,9 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
     public void HandleBoxAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
         // Retries in 30 seconds, looked up by method name like the other retries.
-        Invoke("RequestBoxAd", 30f);
         callbackQueue.Enqueue(() =>
         {
+            Invoke("RequestBoxAd", 30f);
 
             Debug.Log("方块加载失败" + args.Message);
         });
@@ -211,9 +224,9 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
 
     public void HandleBannerAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        Invoke("RequestBannerAd", 30f);
         callbackQueue.Enqueue(() =>
         {
+            Invoke("RequestBannerAd", 30f);
 
             Debug.Log("横幅加载失败" + args.Message);
         });

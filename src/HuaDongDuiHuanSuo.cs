@@ -43,6 +43,11 @@ public class HuaDongDuiHuanSuo : MonoBehaviour
             for (int i = 0; i < items.Count; i++)
             {
                 items[i].GetComponent<Image>().sprite = dic[items[i].name];
+                // The empty slot goes back with the "touming" sprite.
+                if (dic[items[i].name].name == "touming")
+                {
+                    curPos = items[i];
+                }
             }
         }
     }

@@ -30,6 +30,7 @@ public class LevelFrame_18 : LevelFrame
         base.ResetFrame();
 
         tuBtn.alpha = 1;
+        tuImage.SetActive(false);
         huanManage.Init(MoveTu);
         keyBtn.SetActive(true);
         // The exchange manager goes back to its local origin, since MoveTu plays an animation on

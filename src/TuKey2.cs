@@ -92,7 +92,7 @@ public class TuKeyDrag : MonoBehaviour
     {
         RectTransform rect = go.GetComponent<RectTransform>();
         Vector2 temp;
-        if (RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, eventData.position, Camera.main, out temp))
+        if (RectTransformUtility.ScreenPointToLocalPointInRectangle((RectTransform)rect.parent, eventData.position, Camera.main, out temp))
         {
             // Keeping the current x limits the drag to the vertical axis.
             temp.x = rect.localPosition.x;
@@ -396,7 +396,7 @@ public class TuKeyManager : MonoBehaviour
                 string trueKey = 3111161317.ToString();
                 // The same prefix check applies: a wrong tap clears the entry, and a full-length
                 // match opens the door.
-                string temp = trueKey.Substring(0, shuRuMiMa.Length);
+                string temp = trueKey.Substring(0, Math.Min(shuRuMiMa.Length, trueKey.Length));
                 if (temp == shuRuMiMa)
                 {
                     if (shuRuMiMa.Length == trueKey.Length)

@@ -1,6 +1,7 @@
 // Stand-ins for the Google Mobile Ads SDK (GoogleMobileAds.Api) and Unity Ads
-// (UnityEngine.Advertisements): no network. Loads succeed and raise OnAdLoaded, views keep and print
-// whether they show, an interstitial raises opening then closed, a rewarded video is Finished.
+// (UnityEngine.Advertisements): no network. Loads succeed and raise OnAdLoaded, views show until
+// hidden and print whether they show, an interstitial raises opening then closed, a rewarded
+// video is Finished.
 // The `standIn…` switches are for tests only: they make loads fail and set the video's result.
 using System;
 
@@ -46,7 +47,7 @@ namespace GoogleMobileAds.Api
 
     public class BannerView : AdView
     {
-        public bool isShown;
+        public bool isShown = true; // a new view shows until it is hidden
         public BannerView(string adUnitId, AdSize size, AdPosition position) : base(adUnitId) { }
         public void Show() { isShown = true; Console.WriteLine("[ad] " + adUnitId + " shown"); }
         public void Hide() { isShown = false; Console.WriteLine("[ad] " + adUnitId + " hidden"); }

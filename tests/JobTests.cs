@@ -23,6 +23,9 @@ public class JobTests
         var ads = GoogleMobileAdsMgr.Instance;
         Assert.True(ads.BoxView.loaded && !ads.BoxView.isShown);
         Assert.True(ads.BannerView.loaded && !ads.BannerView.isShown);
+        FrameManager.Instance.OpenFrame<MainFrame>();
+        Game.Play("wait 0.1");
+        Assert.NotNull(Game.Active("MainFrame"));
     }
 
     [Theory]

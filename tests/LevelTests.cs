@@ -8,7 +8,7 @@ public class LevelTests
     [InlineData(1, "click dayiBtn; click key; click backPanelBtn; drag Item0 door")]
     [InlineData(2, "click xiangkuangBtn; click backPanelBtn; click door; click Two; click Seven; click One; click Three; click Enter; wait 0.5")]
     [InlineData(3, "click hammer; click door; drag Item0 gaizi; click door; click grid/1; click grid/5; click grid/6; click grid/7; click grid/8; click grid/9; click grid/11; wait 0.5")]
-    [InlineData(4, "click door; click grid/3; click grid/1; click grid/1; click grid/1; click grid/1; click grid/6; click grid/1; click grid/3; click grid/1; click grid/7; wait 0.5")]
+    [InlineData(4, "click door; click grid/3; click grid/1; click grid/1; click grid/1; click grid/1; click grid/6; click grid/1; click grid/3; click grid/1; click grid/7; click grid/1; wait 0.5")]
     [InlineData(5, "click beiZiBtn; click backPanelBtn; click door; click One; click Zero; click Five; click Three; click Enter; wait 0.5")]
     [InlineData(6, "click getKeyImage1; click openPanelBtn; click 2; click 1; click 1; click 2; click 2; click 2; click 1; click 2; click key; drag Item0 door")]
     [InlineData(7, "click openPanelBtn; click backPanelBtn; click door; click Three; click Seven; click Nine; click Three; click Enter; wait 0.5")]

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -56,6 +57,7 @@ public class PuzzleTests
         Game.Open(23);
         Game.Play("click openBtn", "click w23-m3-an1", "click w23-m3-an3", "wait 0.5");
         Assert.NotNull(Game.Active("w23-m3-an1"));
+        Game.Play("click menuBtn", "click resetBtn", "click openBtn", "click w23-m3-an1", "wait 0.5");
         Game.Play("click w23-m3-an4", "wait 0.5", "click w23-m3-an2", "wait 0.5", "click w23-m3-an3", "wait 0.5", "click touming", "wait 1.5");
         Assert.True(Game.Level.isPass);
     }
@@ -65,7 +67,10 @@ public class PuzzleTests
     {
         Game.Start(18);
         Game.Open(18);
-        Game.Play("click tuBtn");
+        Game.Play("click tuBtn", "click tu1", "click tu4", "click tu4", "click tu3", "click tu4", "click tu2", "wait 1.5");
+        Assert.NotNull(Game.Active("tuImage"));
+        Game.Play("click menuBtn", "click resetBtn", "click tuBtn");
+        Assert.Null(Game.Active("tuImage"));
         string first = Game.Get<Image>("tu1").sprite.name, second = Game.Get<Image>("tu2").sprite.name;
         Game.Play("click tu1");
         Assert.NotNull(Game.Active("tu1/select"));
@@ -108,5 +113,18 @@ public class PuzzleTests
         Game.Play("wait 0.5");
         foreach (Transform item in Game.Active("keyManager/grid").transform)
             Assert.True(item.GetComponentInChildren<Slider>().value == 0 && item.GetComponentInChildren<Slider>().interactable);
+    }
+
+    [Fact]
+    public void ABarFollowsThePointerDownTheLock()
+    {
+        Game.Start(30);
+        Game.Open(30);
+        Game.Play("click openBtn1");
+        var bar = Game.Get<UGUIEventListener>("grid/1");
+        var pointer = new PointerEventData { position = Game.Active("bottom").transform.position };
+        bar.OnDrag(pointer);
+        bar.OnDrag(pointer);
+        Assert.Equal(-300, bar.transform.localPosition.y);
     }
 }

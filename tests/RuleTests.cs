@@ -65,6 +65,7 @@ public class RuleTests
         var temp = AudioManager.Instance.PlayTempSound(AudioManager.AudioSoundType.kaimen);
         Assert.True(temp.mute && temp.volume == 0.3f && temp.isPlaying);
         Assert.Equal("kaimen", temp.clip.name);
+        Assert.Same(temp, AudioManager.Instance.PlayTempSound(AudioManager.AudioSoundType.kaimen));
     }
 
     [Fact]
@@ -102,16 +103,16 @@ public class RuleTests
         Assert.Same(failed, GoogleMobileAdsMgr.Instance.BoxView);
         Game.Play("wait 1");
         Assert.True(GoogleMobileAdsMgr.Instance.BoxView.loaded);
+        Assert.False(GoogleMobileAdsMgr.Instance.BoxView.isShown);
     }
 
     [Fact]
     public void ANewInterstitialLoads60SecondsAfterOneCloses()
     {
         Game.Start();
-        GoogleMobileAdsMgr.Instance.OnClick();
-        Game.Play("wait 1");
         Game.Printed();
-        Game.Play("wait 58");
+        GoogleMobileAdsMgr.Instance.OnClick();
+        Game.Play("wait 59");
         Assert.DoesNotContain("插页加载中", Game.Printed());
         Game.Play("wait 2");
         Assert.Contains("插页加载中", Game.Printed());
