@@ -43,12 +43,8 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
         _insetPageAdId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
         RequestBoxAd();
-        // Each view is hidden as soon as it is created, so loading it shows nothing until
-        // something calls Show.
-        BoxView.Hide();
 
         RequestBannerAd();
-        BannerView.Hide();
 
 
         RequestInterstitial();
@@ -93,6 +89,8 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
         Debug.Log("Screen:" + Screen.height + " " + Screen.width + " dpi:" + Screen.dpi + "AdSize:" + adSize.Width + adSize.Height);
 
         BoxView = new BannerView(_boxAdId, AdSize.MediumRectangle, AdPosition.Center);
+        // Each view is hidden as soon as it is created, here and on a retry, so loading it shows
+        // nothing until something calls Show.
         BoxView.Hide();
 
         BoxView.OnAdLoaded += HandleBoxAdLoad;
