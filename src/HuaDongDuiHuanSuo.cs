@@ -26,7 +26,7 @@ public class HuaDongDuiHuanSuo : MonoBehaviour
             dic.Add(items[i].name, sprite);
             // The item showing the "touming" sprite is the empty slot. If none shows it, curPos
             // stays null.
-            if (sprite.name == "touming")
+            if (sprite.name == KeyData.kong)
             {
                 curPos = items[i];
             }
@@ -44,7 +44,7 @@ public class HuaDongDuiHuanSuo : MonoBehaviour
             {
                 items[i].GetComponent<Image>().sprite = dic[items[i].name];
                 // The empty slot goes back with the "touming" sprite.
-                if (dic[items[i].name].name == "touming")
+                if (dic[items[i].name].name == KeyData.kong)
                 {
                     curPos = items[i];
                 }
@@ -61,32 +61,32 @@ public class HuaDongDuiHuanSuo : MonoBehaviour
         // them along with positions.
         switch (go.name)
         {
-            case "w23-m3-an2":
-                if (curPos.name == "touming" || curPos.name == "w23-m3-an3" || curPos.name == "w23-m3-an4")
+            case KeyData.red:
+                if (curPos.name == KeyData.kong || curPos.name == KeyData.blue || curPos.name == KeyData.green)
                 {
                     MoveToTarget(go);
                 }
                 break;
-            case "w23-m3-an3":
-                if (curPos.name == "touming" || curPos.name == "w23-m3-an2")
+            case KeyData.blue:
+                if (curPos.name == KeyData.kong || curPos.name == KeyData.red)
                 {
                     MoveToTarget(go);
                 }
                 break;
-            case "w23-m3-an4":
-                if (curPos.name == "w23-m3-an2" || curPos.name == "w23-m3-an1")
+            case KeyData.green:
+                if (curPos.name == KeyData.red || curPos.name == KeyData.yellow)
                 {
                     MoveToTarget(go);
                 }
                 break;
-            case "w23-m3-an1":
-                if (curPos.name == "touming" || curPos.name == "w23-m3-an4")
+            case KeyData.yellow:
+                if (curPos.name == KeyData.kong || curPos.name == KeyData.green)
                 {
                     MoveToTarget(go);
                 }
                 break;
-            case "touming":
-                if (curPos.name == "w23-m3-an2" || curPos.name == "w23-m3-an1" || curPos.name == "w23-m3-an3")
+            case KeyData.kong:
+                if (curPos.name == KeyData.red || curPos.name == KeyData.yellow || curPos.name == KeyData.blue)
                 {
                     MoveToTarget(go);
                 }

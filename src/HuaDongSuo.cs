@@ -58,7 +58,7 @@ public class HuaDongSuo : MonoBehaviour
             }
             item.name = i.ToString();
             // The item whose tuPian is "touming" is the blank.
-            if (item.tuPian == "touming")
+            if (item.tuPian == KeyData.kong)
             {
                 kongItem = item;
             }

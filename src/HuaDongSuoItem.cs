@@ -46,27 +46,27 @@ public class HuaDongSuoItem : MonoBehaviour
                 // eulerAngles.z always reads back in the 0..360 range, so a -90 rotation reads as
                 // 270. Subtracting 360 lets it compare to -90. All checks here use exact float
                 // equality, so rotations must land on whole values.
-                istrue = tuPian == "w8-m2-k2" && (rect.localRotation.eulerAngles.z - (float)360) == -90;
+                istrue = tuPian == KeyData.jiao && (rect.localRotation.eulerAngles.z - (float)360) == -90;
                 break;
             case HuaDongVector.Shang:
             case HuaDongVector.Xia:
-                istrue = tuPian == "w8-m2-k1" && rect.localRotation.eulerAngles.z == 90;
+                istrue = tuPian == KeyData.bian && rect.localRotation.eulerAngles.z == 90;
                 break;
             case HuaDongVector.YouShang:
-                istrue = tuPian == "w8-m2-k2" && rect.localRotation.eulerAngles.z == 180;
+                istrue = tuPian == KeyData.jiao && rect.localRotation.eulerAngles.z == 180;
                 break;
             case HuaDongVector.Zuo:
             case HuaDongVector.You:
-                istrue = tuPian == "w8-m2-k1" && rect.localRotation.eulerAngles.z == 0;
+                istrue = tuPian == KeyData.bian && rect.localRotation.eulerAngles.z == 0;
                 break;
             case HuaDongVector.Kong:
-                istrue = tuPian == "touming" && rect.localRotation.eulerAngles.z == 0;
+                istrue = tuPian == KeyData.kong && rect.localRotation.eulerAngles.z == 0;
                 break;
             case HuaDongVector.ZuoXia:
-                istrue = tuPian == "w8-m2-k2" && rect.localRotation.eulerAngles.z == 0;
+                istrue = tuPian == KeyData.jiao && rect.localRotation.eulerAngles.z == 0;
                 break;
             case HuaDongVector.Youxia:
-                istrue = tuPian == "w8-m2-k2" && rect.localRotation.eulerAngles.z == 90;
+                istrue = tuPian == KeyData.jiao && rect.localRotation.eulerAngles.z == 90;
                 break;
             default: break;
         }

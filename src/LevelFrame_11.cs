@@ -9,7 +9,7 @@ public class LevelFrame_11 : LevelFrame {
     {
         base.Open();
         // Besides reading its digits, the keypad receives no callback here.
-        keyManagr.Init(9542.ToString());
+        keyManagr.Init(KeyData.level_11.ToString());
         UGUIEventListener.Get(openMuBanBtn, AudioManager.AudioSoundType.anniu1).onClick = (obj) =>
         {
             CurPanel = panels[0];

@@ -11,7 +11,7 @@ public class LevelFrame_14 : LevelFrame {
     public override void Open()
     {
         base.Open();
-        zhenManage.Init(261435.ToString(),OpenDoor);
+        zhenManage.Init(KeyData.level_14.ToString(),OpenDoor);
         logVec = new Vector2(doorImage.localPosition.x,doorImage.localPosition.y);
         // The first tap pauses the animation, and the second opens the close-up.
         UGUIEventListener.Get(anim.gameObject, AudioManager.AudioSoundType.anniu1).onClick = (obj) =>

@@ -9,7 +9,7 @@ public class LevelFrame_15 : LevelFrame
     {
         base.Open();
         // The order lock calls CallBack once it is solved.
-        xuManage.Init("264513",CallBack);
+        xuManage.Init(KeyData.level_15,CallBack);
 
         UGUIEventListener.Get(doorGroup.gameObject, AudioManager.AudioSoundType.anniu1).onClick +=
                  (obj) =>

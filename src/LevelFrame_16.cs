@@ -8,7 +8,7 @@ public class LevelFrame_16 : LevelFrame {
     {
         base.Open();
         // No callback is passed, so solving this keypad does not pass the level from here.
-        xuManage.Init(3527.ToString(), null);
+        xuManage.Init(KeyData.level_16.ToString(), null);
         // Sets how many digits the keypad shows.
         xuManage.CanShow_Num = 4;
         UGUIEventListener.Get(doorGroup.gameObject, AudioManager.AudioSoundType.anniu1).onClick +=

@@ -42,7 +42,7 @@ public class LevelFrame_17 : LevelFrame
         UGUIEventListener.Get(dingDangMaoBtn, AudioManager.AudioSoundType.anniu1).onClick = IsPlay;
 
         // ShunXu runs once the sequence "36145" is entered.
-        xuManage.Init("36145", ShunXu);
+        xuManage.Init(KeyData.level_17, ShunXu);
 
         // This is captured before the first ResetFrame, so the reset below has a sprite to
         // restore.

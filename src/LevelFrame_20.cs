@@ -9,7 +9,7 @@ public class LevelFrame_20 : LevelFrame
     public override void Open()
     {
         base.Open();
-        keyManagr.Init("6435", null);
+        keyManagr.Init(KeyData.level_20, null);
         keyManagr.CanShow_Num = 4;
 
         UGUIEventListener.Get(note, AudioManager.AudioSoundType.anniu1).onClick = go =>

@@ -13,7 +13,7 @@ public class LevelFrame_24 : LevelFrame
     {
         base.Open();
 
-        keyManagr.Init("4835", null);
+        keyManagr.Init(KeyData.level_24, null);
         keyManagr.CanShow_Num = 4;
         // Auto play is off so the animation waits for the correct toggle pattern.
         anim.isAutoPlay = false;

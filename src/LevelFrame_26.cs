@@ -10,7 +10,7 @@ public class LevelFrame_26 : LevelFrame
         base.Open();
 
         // Code "4936" with no solve callback. CanShow_Num 4 matches its four digits.
-        keyManagr.Init("4936", null);
+        keyManagr.Init(KeyData.level_26, null);
         keyManagr.CanShow_Num = 4;
 
         UGUIEventListener.Get(openBtn, AudioManager.AudioSoundType.anniu1).onClick = go =>

@@ -15,7 +15,7 @@ public class LevelFrame_27 : LevelFrame
     {
         base.Open();
         // A six-digit code, so CanShow_Num is 6.
-        keyManagr.Init("392578", null);
+        keyManagr.Init(KeyData.level_27, null);
         keyManagr.CanShow_Num = 6;
 
         UGUIEventListener.Get(openBtn, AudioManager.AudioSoundType.anniu1).onClick = go =>

@@ -11,7 +11,7 @@ public class LevelFrame_28 : LevelFrame
         base.Open();
 
         // OpenDoor runs once "23213" is entered.
-        xuManage.Init("23213", OpenDoor);
+        xuManage.Init(KeyData.level_28, OpenDoor);
 
         UGUIEventListener.Get(openBtn, AudioManager.AudioSoundType.anniu1).onClick = go =>
         {

@@ -14,7 +14,7 @@ public class LevelFrame_29 : LevelFrame
         base.Open();
 
         // A three-digit code. OpenBox runs when it is solved.
-        keyManagr.Init("356", OpenBox);
+        keyManagr.Init(KeyData.level_29, OpenBox);
 
         UGUIEventListener.Get(openBtn, AudioManager.AudioSoundType.anniu1).onClick = go =>
         {

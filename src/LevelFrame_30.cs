@@ -24,7 +24,7 @@ public class LevelFrame_30 : LevelFrame
 	{
 		base.Open();
 		// Digits from both drag bars are matched against this seven-digit code.
-		keyMima = "1211221";
+		keyMima = KeyData.level_30;
 
 		UGUIEventListener.Get(openBtn1).onClick = (go) =>
 		{

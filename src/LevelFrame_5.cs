@@ -14,7 +14,7 @@ public class LevelFrame_5 : LevelFrame
     {
         base.Open();
         // Box code is "1053"; CanShow_Num is set to four, its length.
-        numManagr.Init("1053");
+        numManagr.Init(KeyData.level_5);
         numManagr.CanShow_Num = 4;
         //============
 

@@ -22,7 +22,7 @@ public class LevelFrame_6 : LevelFrame
 		base.Open();
 		//=================================================
 
-		xuManage.Init("21122212", OpenBox);
+		xuManage.Init(KeyData.level_6, OpenBox);
 
 		//====
 

@@ -15,7 +15,7 @@ public class LevelFrame_7 : LevelFrame
 	{
 		base.Open();
 		// Map code is "3793"; four digits are shown.
-		keyManagr.Init(3793 + "");
+		keyManagr.Init(KeyData.level_7 + "");
 		keyManagr.CanShow_Num = 4;
 
 

@@ -17,7 +17,7 @@ public class LevelFrame_9 : LevelFrame
 	{
 		base.Open();
 		// Code "5487" is set directly; four digits are shown.
-		keyManager.Init(5487 + "");
+		keyManager.Init(KeyData.level_9 + "");
 		keyManager.CanShow_Num = 4;
 		//=========
 

@@ -346,7 +346,7 @@ public class TuKeyManager : MonoBehaviour
             case TuType.LeiJia:
                 // Digit i of this number is the target for child i. The grid must have no more
                 // children than the number has digits.
-                char[] trueValue = 7412.ToString().ToCharArray();
+                char[] trueValue = KeyData.level_10.ToString().ToCharArray();
 
                 tuKeyLeiJias = new List<TuKeyLeiJia>();
                 for (int i = 0; i < grid.childCount; i++)
@@ -393,7 +393,7 @@ public class TuKeyManager : MonoBehaviour
                 break;
             case TuType.ShuRu:
                 shuRuMiMa += go.name;
-                string trueKey = 3111161317.ToString();
+                string trueKey = KeyData.level_4;
                 // The same prefix check applies: a wrong tap clears the entry, and a full-length
                 // match opens the door.
                 string temp = trueKey.Substring(0, Math.Min(shuRuMiMa.Length, trueKey.Length));
@@ -414,14 +414,14 @@ public class TuKeyManager : MonoBehaviour
                 // title green and locks the slider. A wrong pull turns it red, clears the entry,
                 // and resets every slider after 0.4 s.
                 pwd += go.name;
-                string truekey = 325041.ToString();
+                string truekey = KeyData.level_12;
                 string tempstr2 = truekey.Substring(0, pwd.Length);
                 if (pwd == tempstr2)
                 {
                     go.GetComponent<TuKeyYiDong>().SetTitle(false);
-                    // 6 is the length of truekey. When it is reached, the callback runs after the
-                    // controller's wait time.
-                    if (pwd.Length >= 6)
+                    // Once the whole order is pulled, the callback runs after the controller's
+                    // wait time.
+                    if (pwd.Length >= truekey.Length)
                     {
                         if (call != null)
                         {
@@ -497,7 +497,7 @@ public class TuKeyYiDong : MonoBehaviour
     public void SetTitle(bool isRed)
     {
         title.sprite = BundleManager.Instance.GetSprite("level12/" + (isRed ? "red" : "green"));
-        AudioManager.Instance.PlayTempSound((AudioManager.AudioSoundType)(isRed ? 12 : 4), false);
+        AudioManager.Instance.PlayTempSound(isRed ? AudioManager.AudioSoundType.error : AudioManager.AudioSoundType.anniu4, false);
         if (!isRed)
         {
             // Only a green result locks the slider; after a red result it stays usable until Sync.
