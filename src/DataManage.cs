@@ -41,8 +41,7 @@ public class DataManage : Singleton<DataManage>
         temp.unLock = select.unLock;
         temp.hint = select.hint;
         // The whole list is rewritten on each change, not just the changed entry.
-        JsonData json = (JsonData)JsonMapper.ToJson(selects);
-        MiscUtils.CreateTextFile(ConstantUtils.levelConfigPath, json.ToString());
+        MiscUtils.CreateTextFile(ConstantUtils.levelConfigPath, JsonMapper.ToJson(selects));
         if (MenuFrame.Instance != null)
         {
             MenuFrame.Instance.SetTiShiImage(temp.id);

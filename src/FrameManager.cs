@@ -39,7 +39,7 @@ public class FrameManager : MonoBehaviour
 
         // Worked example: reference 720x1280 gives ratio 1.78. A 1080x2400 screen gives ratio
         // 2.22, which is taller, so width is matched and canvasScale = 1080 / 720 = 1.5.
-        float curRatio = Screen.height * 1.0f / Screen.width * 1.0f;
+        float curRatio = Screen.height * 1.0f / Screen.width;
 
         GetComponent<CanvasScaler>().matchWidthOrHeight = curRatio > deviceRatio ? 0 : 1;
 
@@ -89,8 +89,7 @@ public class FrameManager : MonoBehaviour
                     if (obj)
                     {
                         UIUtils.AttachAndReset(obj, frame.transform, null);
-                        Frame temp = obj.GetComponent<Frame>();
-                        temp.Open();
+                        obj.GetComponent<Frame>().Open();
                     }
                 }
                 else
@@ -152,9 +151,7 @@ public class FrameManager : MonoBehaviour
         Frame frameTmp = GetComponentInChildren<Frame>(true);
         if (frameTmp == null || frameTmp.name != frameName)
         {
-            string name = frameName;
-
-            var frameObj = BundleManager.Instance.GetGameObject("Frames/" + name);
+            var frameObj = BundleManager.Instance.GetGameObject("Frames/" + frameName);
 
             if (frameObj)
             {
@@ -186,8 +183,7 @@ public class FrameManager : MonoBehaviour
 
     public T GetFrame<T>() where T : Frame
     {
-        T frame = GetComponentInChildren<T>();
-        return frame;
+        return GetComponentInChildren<T>();
     }
 
     private string GetFrameType<T>() where T : Frame

@@ -145,11 +145,11 @@ public class HuaDongSuo : MonoBehaviour
             HuaDongSuoItem suoItem = dongSuoItems.Find((p) => { return p.IsTrue() == false; });
             if (suoItem == null)
             {
-                SetTimeout.add(MainController.Instance.waitTime, new CallBack(() =>
+                SetTimeout.add(MainController.Instance.waitTime, () =>
                 {
                     FrameManager.Instance.CurrentFrame.CurPanel = null;
                     FrameManager.Instance.CurrentFrame.IsPass(true);
-                }), true);
+                }, true);
             }
         }
         else

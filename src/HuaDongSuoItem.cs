@@ -14,10 +14,6 @@ public class HuaDongSuoItem : MonoBehaviour
     public Vector2 pos;
     #endregion
 
-    public HuaDongSuoItem()
-    {
-
-    }
     #region 方法
     /// <summary>
     /// 初始化物体
@@ -30,7 +26,6 @@ public class HuaDongSuoItem : MonoBehaviour
         gameObject.GetComponent<Image>().sprite = sprite;
         // The rotation comes from the data's vec, taken as degrees about the z axis.
         rect.localRotation = Quaternion.Euler(0, 0, dongData.vec);
-        rect = GetComponent<RectTransform>();
         tuPian = dongData.tuName;
     }
     /// <summary>
@@ -46,7 +41,7 @@ public class HuaDongSuoItem : MonoBehaviour
                 // eulerAngles.z always reads back in the 0..360 range, so a -90 rotation reads as
                 // 270. Subtracting 360 lets it compare to -90. All checks here use exact float
                 // equality, so rotations must land on whole values.
-                istrue = tuPian == KeyData.jiao && (rect.localRotation.eulerAngles.z - (float)360) == -90;
+                istrue = tuPian == KeyData.jiao && (rect.localRotation.eulerAngles.z - 360) == -90;
                 break;
             case HuaDongVector.Shang:
             case HuaDongVector.Xia:

@@ -19,7 +19,7 @@ public class LevelFrame_21 : LevelFrame
 
         for (int i = 0; i < rotateCursorItems.Count; i++)
         {
-            rotateCursorItems[i].Init((Getkey));
+            rotateCursorItems[i].Init(Getkey);
         }
         // Open doesn't call ResetFrame, so the starting state is set here.
         getKey = false;

@@ -61,8 +61,7 @@ public class LevelFrame_24 : LevelFrame
         // other names are not checked.
         var data = toggles.Find(p =>
         {
-            bool ON = true;
-            return ((p.gameObject.name == "TogTrue" && p.isOn == false) || (p.gameObject.name == "Tog" && p.isOn == ON));
+            return ((p.gameObject.name == "TogTrue" && p.isOn == false) || (p.gameObject.name == "Tog" && p.isOn == true));
         });
 
         if (data == null)

@@ -102,8 +102,8 @@ public class MainFrame : Frame
     void ShowHideBtn(bool bo)
     {
         audioBtn.gameObject.SetActive(bo);
-        startBtn.gameObject.SetActive(bo);
-        dianZanBtn.gameObject.SetActive(bo);
+        startBtn.SetActive(bo);
+        dianZanBtn.SetActive(bo);
 
     }
 }

@@ -35,7 +35,7 @@ public class NumKeyManagr : MonoBehaviour
             NumKey key = item.GetComponent<NumKey>();
             if (key == null)
             {
-                key = item.gameObject.AddComponent<NumKey>();
+                key = item.AddComponent<NumKey>();
             }
             KeyType type = (KeyType)(i + 1);
             item.name = type.ToString();

@@ -56,9 +56,9 @@ public class OverNode : Node
 
 	void ShowBtn(bool bo)
 	{
-		resetBtn.gameObject.SetActive(bo);
-		homeBtn.gameObject.SetActive(bo);
-		nextBtn.gameObject.SetActive(bo);
+		resetBtn.SetActive(bo);
+		homeBtn.SetActive(bo);
+		nextBtn.SetActive(bo);
 	}
 
 	/// <summary>

@@ -97,7 +97,7 @@ public class SlotGoodsItem : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
             }
 
             // "run" stays true only while the pointer is over an object tagged "Check".
-            anim.SetBool("run", data.pointerEnter != null && data.pointerEnter.gameObject.tag == "Check");
+            anim.SetBool("run", data.pointerEnter != null && data.pointerEnter.tag == "Check");
         }
     }
 
@@ -105,13 +105,13 @@ public class SlotGoodsItem : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
     {
         if (isGoods)
         {
-            if (data.pointerEnter != null && data.pointerEnter.gameObject.tag == "Check")
+            if (data.pointerEnter != null && data.pointerEnter.tag == "Check")
             {
                 if (call != null)
                 {
                     // The callback gets the item name and the name of the target object it was
                     // dropped on.
-                    call(goodsName, data.pointerEnter.gameObject.name);
+                    call(goodsName, data.pointerEnter.name);
                     UseGoods();
                     // Cleared after use, so the item cannot be dropped again until SetGoodsImage
                     // registers a new callback.
