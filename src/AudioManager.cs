@@ -77,7 +77,7 @@ public class AudioManager : MonoBehaviour
     void SaveSet()
     {
         StringBuilder sb = new StringBuilder("{");
-        // Values are written as strings and parsed back in ExpireSet, so the keys "mute", "muisc"
+        // Values are written as strings and parsed back in LoadSet, so the keys "mute", "muisc"
         // and "sound" must match exactly there.
         sb.Append("\"mute\":\"" + _musicSource.mute.ToString());
         sb.Append("\",\"muisc\":\"" + _musicSource.volume);
@@ -87,7 +87,7 @@ public class AudioManager : MonoBehaviour
     /// <summary>
     /// 取出上次设置
     /// </summary>
-    void ExpireSet()
+    void LoadSet()
     {
         if (File.Exists(ConstantUtils.audioConfigPath))
         {
@@ -164,7 +164,7 @@ public class AudioManager : MonoBehaviour
         _musicSource.playOnAwake = false;
         _soundSource = _instance.GetComponent<AudioSource>();
         _soundSource.playOnAwake = false;
-        ExpireSet();
+        LoadSet();
     }
     #endregion
     #region 音效临时音源
@@ -288,22 +288,22 @@ public class AudioManager : MonoBehaviour
     {
         // Keys are collected first and removed after the loop, because removing dictionary entries
         // while enumerating its keys throws.
-        List<AudioSoundType> soundType = new List<AudioSoundType>();
+        List<AudioSoundType> soundTypes = new List<AudioSoundType>();
         foreach (AudioSoundType item in sound_clipDict.Keys)
         {
-            foreach (Transform _tempAudioParent in tempAudioParent)
+            foreach (Transform tempAudio in tempAudioParent)
             {
-                if (_tempAudioParent.name == item.ToString())
+                if (tempAudio.name == item.ToString())
                 {
-                    soundType.Add(item);
+                    soundTypes.Add(item);
                     // Destroy is deferred to the end of the frame, so the child is still
                     // enumerable for the rest of this pass.
-                    Destroy(_tempAudioParent.gameObject);
+                    Destroy(tempAudio.gameObject);
                     break;
                 }
             }
         }
-        foreach (AudioSoundType type in soundType)
+        foreach (AudioSoundType type in soundTypes)
         {
             sound_clipDict.Remove(type);
         }

@@ -9,10 +9,10 @@ public class DataManage : Singleton<DataManage>
     List<SelectLevel> selects = new List<SelectLevel>();
     public void SetCurLevel(int level)
     {
-        var temp = GetCurLevel();
+        var curLevel = GetCurLevel();
         // The saved level only ever rises. With 5 saved, SetCurLevel(3) writes nothing, while 5 or
         // higher rewrites the file.
-        if (temp > level)
+        if (curLevel > level)
             return;
         StringBuilder sb = new StringBuilder("{");
         sb.Append("\"level\":\"" + level + "\"}");
@@ -21,49 +21,49 @@ public class DataManage : Singleton<DataManage>
     public int GetCurLevel()
     {
         // With no saved file, level 1 is treated as current.
-        var temp = 1;
+        var level = 1;
         if (File.Exists(ConstantUtils.setConfigPath))
         {
             JsonData json = JsonMapper.ToObject(File.ReadAllText(ConstantUtils.setConfigPath));
             if (json != null)
             {
-                temp = int.Parse(json.TryGetString("level"));
+                level = int.Parse(json.TryGetString("level"));
             }
         }
-        return temp;
+        return level;
     }
 
     public void SetSelectLevel(SelectLevel select)
     {
         // select.id must already be in the list loaded by GetSelectLevel. Otherwise Find returns
         // null and the next line throws.
-        var temp = selects.Find(p => p.id == select.id);
-        temp.unLock = select.unLock;
-        temp.hint = select.hint;
+        var savedLevel = selects.Find(p => p.id == select.id);
+        savedLevel.unLock = select.unLock;
+        savedLevel.hint = select.hint;
         // The whole list is rewritten on each change, not just the changed entry.
         MiscUtils.CreateTextFile(ConstantUtils.levelConfigPath, JsonMapper.ToJson(selects));
         if (MenuFrame.Instance != null)
         {
-            MenuFrame.Instance.SetTiShiImage(temp.id);
+            MenuFrame.Instance.SetTiShiImage(savedLevel.id);
         }
     }
 
     public List<SelectLevel> GetSelectLevel()
     {
-        var temp = ConstantUtils.levelConfigPath;
+        var path = ConstantUtils.levelConfigPath;
         // The bundled table is copied to the device only on first run. After that the device file
         // wins, so later changes to Config/Level do not reach existing saves.
         string infoText = Resources.Load<TextAsset>("Config/Level").text;
-        if (!File.Exists(temp))
+        if (!File.Exists(path))
         {
-            MiscUtils.CreateTextFile(temp, infoText);
+            MiscUtils.CreateTextFile(path, infoText);
             selects = JsonMapper.ToObject<List<SelectLevel>>(infoText);
             return selects;
         }
         else
         {
-            string jsonT = File.ReadAllText(temp);
-            selects = JsonMapper.ToObject<List<SelectLevel>>(jsonT);
+            string jsonText = File.ReadAllText(path);
+            selects = JsonMapper.ToObject<List<SelectLevel>>(jsonText);
             return selects;
         }
     }

@@ -18,33 +18,33 @@ public class DuiHuanManage : MonoBehaviour
     {
         set
         {
-            if (go != null && go!=value)
+            if (selected != null && selected!=value)
             {
                 // Only sprites move. The GameObjects keep their places and names, which is what
                 // IsTrue compares against.
-                Sprite sprite = go.GetComponent<Image>().sprite;
-                go.GetComponent<Image>().sprite = value.GetComponent<Image>().sprite;
+                Sprite sprite = selected.GetComponent<Image>().sprite;
+                selected.GetComponent<Image>().sprite = value.GetComponent<Image>().sprite;
                 value.GetComponent<Image>().sprite = sprite;
-                go.OnSelect();
-                go = null;
+                selected.OnSelect();
+                selected = null;
                 JiaoHuan();
             }
-            else if(go!=value)
+            else if(selected!=value)
             {
-                go = value;
-                go.Select();
+                selected = value;
+                selected.Select();
                 AudioManager.Instance.PlayTempSound(AudioManager.AudioSoundType.delete);
             }
             else
             {
-                go.OnSelect();
-                go = null;
+                selected.OnSelect();
+                selected = null;
                 AudioManager.Instance.PlayTempSound(AudioManager.AudioSoundType.delete);
             }
         }
     }
 
-    private DuiHuanItem go;
+    private DuiHuanItem selected;
 
     public void Init(CallBack callBack)
     {
@@ -64,11 +64,11 @@ public class DuiHuanManage : MonoBehaviour
         for (int i = 0; i < gameObjects.Count; i++)
         {
             Sprite sprite = list[Random.Range(0, list.Count)];
-            GameObject gameObject = gameObjects[i];
-            DuiHuanItem duiHuanItem = gameObject.AddComponent<DuiHuanItem>();
+            GameObject go = gameObjects[i];
+            DuiHuanItem duiHuanItem = go.AddComponent<DuiHuanItem>();
             duiHuanItem.Init(this);
             duiHuanItems.Add(duiHuanItem);
-            gameObject.GetComponent<Image>().sprite = sprite;
+            go.GetComponent<Image>().sprite = sprite;
             list.Remove(sprite);
         }
     }

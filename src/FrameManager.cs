@@ -148,16 +148,16 @@ public class FrameManager : MonoBehaviour
         }
 
         // Includes inactive children, but only the first Frame found is checked for reuse.
-        Frame frameTmp = GetComponentInChildren<Frame>(true);
-        if (frameTmp == null || frameTmp.name != frameName)
+        Frame frame = GetComponentInChildren<Frame>(true);
+        if (frame == null || frame.name != frameName)
         {
             var frameObj = BundleManager.Instance.GetGameObject("Frames/" + frameName);
 
             if (frameObj)
             {
                 UIUtils.AttachAndReset(frameObj, transform);
-                frameTmp = frameObj.GetComponent<Frame>();
-                frameTmp.InitData();
+                frame = frameObj.GetComponent<Frame>();
+                frame.InitData();
             }
             else
             {
@@ -167,8 +167,8 @@ public class FrameManager : MonoBehaviour
         }
         // UI draws in sibling order, so the frame is placed behind the other canvas children, such
         // as tips.
-        frameTmp.transform.SetAsFirstSibling();
-        return frameTmp;
+        frame.transform.SetAsFirstSibling();
+        return frame;
     }
 
     public T OpenFrame<T>(bool isLevel = false, string frameName = null, Action finishCallback = null) where T : Frame

@@ -40,7 +40,7 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
         // These IDs must be set before the requests below, which read them when each ad is built.
         _boxAdId = "YOUR_BOX_AD_UNIT_ID";
         _bannerAdId = "YOUR_BANNER_AD_UNIT_ID";
-        _insetPageAdId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+        _interstitialAdId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
         RequestBoxAd();
 
@@ -125,7 +125,7 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
             interstitialAd.Destroy();
         }
 
-        interstitialAd = new InterstitialAd(_insetPageAdId);
+        interstitialAd = new InterstitialAd(_interstitialAdId);
 
         interstitialAd.OnAdLoaded += HandleInterstitialLoaded;
         interstitialAd.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
@@ -188,7 +188,7 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
     {
 
     }
-    public void HandleBoxAdLoad(object send, EventArgs args)
+    public void HandleBoxAdLoad(object sender, EventArgs args)
     {
 
         Debug.Log("方块加载中");
@@ -205,7 +205,7 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
         });
     }
 
-    public void HandleBannerAdLoad(object send, EventArgs args)
+    public void HandleBannerAdLoad(object sender, EventArgs args)
     {
 
         Debug.Log("横幅加载中");
@@ -232,5 +232,5 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
 
     string _boxAdId;
     string _bannerAdId;
-    string _insetPageAdId;
+    string _interstitialAdId;
 }

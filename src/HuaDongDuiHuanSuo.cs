@@ -10,25 +10,25 @@ public class HuaDongDuiHuanSuo : MonoBehaviour
     /// Each item name maps to its sprite at Init, and Sync looks up sprites by each item's current
     /// name.
     /// </summary>
-    private Dictionary<string, Sprite> dic;
-    private GameObject curPos;
+    private Dictionary<string, Sprite> itemSprites;
+    private GameObject emptySlot;
     private CallBack call;
     private bool isPlay;
 
     public void Init(CallBack callBack)
     {
         call = callBack;
-        dic = new Dictionary<string, Sprite>();
+        itemSprites = new Dictionary<string, Sprite>();
         for (int i = 0; i < items.Count; i++)
         {
             UGUIEventListener.Get(items[i], AudioManager.AudioSoundType.anniu1).onClick = DuiHuan;
             Sprite sprite = items[i].GetComponent<Image>().sprite;
-            dic.Add(items[i].name, sprite);
-            // The item showing the "touming" sprite is the empty slot. If none shows it, curPos
+            itemSprites.Add(items[i].name, sprite);
+            // The item showing the "touming" sprite is the empty slot. If none shows it, emptySlot
             // stays null.
             if (sprite.name == KeyData.kong)
             {
-                curPos = items[i];
+                emptySlot = items[i];
             }
         }
     }
@@ -38,15 +38,15 @@ public class HuaDongDuiHuanSuo : MonoBehaviour
     /// </summary>
     public void Sync()
     {
-        if (dic.Count > 0)
+        if (itemSprites.Count > 0)
         {
             for (int i = 0; i < items.Count; i++)
             {
-                items[i].GetComponent<Image>().sprite = dic[items[i].name];
+                items[i].GetComponent<Image>().sprite = itemSprites[items[i].name];
                 // The empty slot goes back with the "touming" sprite.
-                if (dic[items[i].name].name == KeyData.kong)
+                if (itemSprites[items[i].name].name == KeyData.kong)
                 {
-                    curPos = items[i];
+                    emptySlot = items[i];
                 }
             }
         }
@@ -55,38 +55,38 @@ public class HuaDongDuiHuanSuo : MonoBehaviour
     private void DuiHuan(GameObject go)
     {
         // Clicks on the empty slot are ignored.
-        if(isPlay ||go==curPos)return;
+        if(isPlay ||go==emptySlot)return;
         // This is the adjacency table. A clicked item moves only when the empty slot currently
         // carries one of the listed names. Names mark board positions because MoveToTarget swaps
         // them along with positions.
         switch (go.name)
         {
             case KeyData.red:
-                if (curPos.name == KeyData.kong || curPos.name == KeyData.blue || curPos.name == KeyData.green)
+                if (emptySlot.name == KeyData.kong || emptySlot.name == KeyData.blue || emptySlot.name == KeyData.green)
                 {
                     MoveToTarget(go);
                 }
                 break;
             case KeyData.blue:
-                if (curPos.name == KeyData.kong || curPos.name == KeyData.red)
+                if (emptySlot.name == KeyData.kong || emptySlot.name == KeyData.red)
                 {
                     MoveToTarget(go);
                 }
                 break;
             case KeyData.green:
-                if (curPos.name == KeyData.red || curPos.name == KeyData.yellow)
+                if (emptySlot.name == KeyData.red || emptySlot.name == KeyData.yellow)
                 {
                     MoveToTarget(go);
                 }
                 break;
             case KeyData.yellow:
-                if (curPos.name == KeyData.kong || curPos.name == KeyData.green)
+                if (emptySlot.name == KeyData.kong || emptySlot.name == KeyData.green)
                 {
                     MoveToTarget(go);
                 }
                 break;
             case KeyData.kong:
-                if (curPos.name == KeyData.red || curPos.name == KeyData.yellow || curPos.name == KeyData.blue)
+                if (emptySlot.name == KeyData.red || emptySlot.name == KeyData.yellow || emptySlot.name == KeyData.blue)
                 {
                     MoveToTarget(go);
                 }
@@ -103,23 +103,23 @@ public class HuaDongDuiHuanSuo : MonoBehaviour
         // empty slot to the clicked item's old place.
         Vector2 goVec = new Vector2(go.transform.localPosition.x, go.transform.localPosition.y);
         string goName = go.name;
-        string curName = curPos.name;
+        string curName = emptySlot.name;
         commonAnimation.pointList.Clear();
         commonAnimation.time = 0.3f;
         // The path runs from the clicked item to the empty slot over 0.3 seconds.
         commonAnimation.pointList.Add(go.transform.localPosition);
-        commonAnimation.pointList.Add(curPos.transform.localPosition);
+        commonAnimation.pointList.Add(emptySlot.transform.localPosition);
         commonAnimation.pointEndAction = () =>
             {
             isPlay = false;
             // Names are exchanged along with positions so each name keeps identifying a board
             // position for the switch and the solved check.
-            curPos.name = goName;
-            curPos.transform.localPosition = goVec;
+            emptySlot.name = goName;
+            emptySlot.transform.localPosition = goVec;
             go.name = curName;
                 // Solved means every item's name matches its sprite name. call may be null.
-                GameObject gameObject = items.Find(p => { return p.name != p.GetComponent<Image>().sprite.name; });
-                if (gameObject == null&&call!=null)
+                GameObject wrongItem = items.Find(p => { return p.name != p.GetComponent<Image>().sprite.name; });
+                if (wrongItem == null&&call!=null)
                 {
                     call();
                 }

@@ -98,40 +98,40 @@ public class HuaDongSuo : MonoBehaviour
             // Each direction picks the blank's neighbour. left means y-1, right y+1, up x+1, down
             // x-1, and a neighbour outside 0..2 returns with no change.
             case SlideVector.left:
-                int y = (int) kongItem.pos.y;
-                y--;
-                if (y < 0)
+                int leftY = (int) kongItem.pos.y;
+                leftY--;
+                if (leftY < 0)
                 {
                     return;
                 }
-                targetPos = new Vector2(kongItem.pos.x, y);
+                targetPos = new Vector2(kongItem.pos.x, leftY);
                 break;
             case SlideVector.right:
-                int y1 = (int) kongItem.pos.y;
-                y1++;
-                if (y1 >= 3)
+                int rightY = (int) kongItem.pos.y;
+                rightY++;
+                if (rightY >= 3)
                 {
                     return;
                 }
-                targetPos = new Vector2(kongItem.pos.x, y1);
+                targetPos = new Vector2(kongItem.pos.x, rightY);
                 break;
             case SlideVector.up:
-                int x = (int) kongItem.pos.x;
-                x++;
-                if (x >= 3)
+                int upX = (int) kongItem.pos.x;
+                upX++;
+                if (upX >= 3)
                 {
                     return;
                 }
-                targetPos = new Vector2(x, kongItem.pos.y);
+                targetPos = new Vector2(upX, kongItem.pos.y);
                 break;
             case SlideVector.down:
-                int x1 = (int) kongItem.pos.x;
-                x1--;
-                if (x1 < 0)
+                int downX = (int) kongItem.pos.x;
+                downX--;
+                if (downX < 0)
                 {
                     return;
                 }
-                targetPos = new Vector2(x1, kongItem.pos.y);
+                targetPos = new Vector2(downX, kongItem.pos.y);
                 break;
             default:
                 break;
@@ -142,8 +142,8 @@ public class HuaDongSuo : MonoBehaviour
         {
             // Contents are swapped, not objects, so every item keeps its pos.
             SwapItem(item, kongItem);
-            HuaDongSuoItem suoItem = dongSuoItems.Find((p) => { return p.IsTrue() == false; });
-            if (suoItem == null)
+            HuaDongSuoItem wrongItem = dongSuoItems.Find((p) => { return p.IsTrue() == false; });
+            if (wrongItem == null)
             {
                 SetTimeout.add(MainController.Instance.waitTime, () =>
                 {

@@ -63,13 +63,13 @@ public class LevelFrame : Frame
 
     private int GetLevel()
     {
-        string nameT = gameObject.name;
+        string levelText = gameObject.name;
         // The level is the text after the first underscore, e.g. "Level_12" gives 12. With no
         // underscore IndexOf gives -1, so the whole name is parsed. A non-numeric result makes
         // int.Parse throw.
-        var temp = nameT.IndexOf("_") + 1;
-        nameT = nameT.Substring(temp, nameT.Length - temp);
-        return int.Parse(nameT);
+        var start = levelText.IndexOf("_") + 1;
+        levelText = levelText.Substring(start, levelText.Length - start);
+        return int.Parse(levelText);
     }
     //重置状态
     public virtual void ResetFrame()

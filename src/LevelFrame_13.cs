@@ -40,18 +40,18 @@ public class LevelFrame_13 : LevelFrame {
             // Closes the close-up before the slide so the door can be seen moving.
             CurPanel = null;
             AudioManager.Instance.PlaySound(AudioManager.AudioSoundType.anniu4, false);
-            CommonAnimation comAinm = GameTool.GetCom<CommonAnimation>(doorImage.gameObject);
-            comAinm.pointList.Clear();
-            comAinm.time = 1f;
-            comAinm.pointList.Add(logVec);
+            CommonAnimation comAnim = GameTool.GetCom<CommonAnimation>(doorImage.gameObject);
+            comAnim.pointList.Clear();
+            comAnim.time = 1f;
+            comAnim.pointList.Add(logVec);
             // Slides the door left by its own width over 1 s, for example from x 100 with width
             // 200 to x -100. The level passes when the slide ends.
-            comAinm.pointList.Add(new Vector2(logVec.x - doorImage.rect.width, logVec.y));
-            comAinm.pointEndAction = () =>
+            comAnim.pointList.Add(new Vector2(logVec.x - doorImage.rect.width, logVec.y));
+            comAnim.pointEndAction = () =>
             {
                 IsPass();
             };
-            comAinm.Play();
+            comAnim.Play();
         }
     }
 }

@@ -57,17 +57,17 @@ public class LevelFrame_14 : LevelFrame {
     {
         
             CurPanel = null;
-            CommonAnimation comAinm = GameTool.GetCom<CommonAnimation>(doorImage.gameObject);
-            comAinm.pointList.Clear();
-            comAinm.time = 1f;
-            comAinm.pointList.Add(logVec);
+            CommonAnimation comAnim = GameTool.GetCom<CommonAnimation>(doorImage.gameObject);
+            comAnim.pointList.Clear();
+            comAnim.time = 1f;
+            comAnim.pointList.Add(logVec);
             // Slides the door right by its width less weightValue, for example from x 0 with width
             // 300 and weightValue 40 to x 260. IsPass runs after the slide.
-            comAinm.pointList.Add(new Vector2(logVec.x + doorImage.rect.width - weightValue, logVec.y));
-            comAinm.pointEndAction = () =>
+            comAnim.pointList.Add(new Vector2(logVec.x + doorImage.rect.width - weightValue, logVec.y));
+            comAnim.pointEndAction = () =>
             {
                 IsPass();
             };
-            comAinm.Play();
+            comAnim.Play();
     }
 }

@@ -8,8 +8,8 @@ public class LevelFrame_15 : LevelFrame
     public override void Open()
     {
         base.Open();
-        // The order lock calls CallBack once it is solved.
-        xuManage.Init(KeyData.level_15,CallBack);
+        // The order lock calls OpenDoor once it is solved.
+        xuManage.Init(KeyData.level_15,OpenDoor);
 
         UGUIEventListener.Get(doorGroup.gameObject, AudioManager.AudioSoundType.anniu1).onClick +=
                  (obj) =>
@@ -34,7 +34,7 @@ public class LevelFrame_15 : LevelFrame
     /// <summary>
     /// Closes the open close-up before passing the level.
     /// </summary>
-    private void CallBack()
+    private void OpenDoor()
     {
         CurPanel = null;
         IsPass();

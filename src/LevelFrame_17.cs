@@ -39,7 +39,7 @@ public class LevelFrame_17 : LevelFrame
             CurPanel = panels[0];
         };
 
-        UGUIEventListener.Get(dingDangMaoBtn, AudioManager.AudioSoundType.anniu1).onClick = IsPlay;
+        UGUIEventListener.Get(dingDangMaoBtn, AudioManager.AudioSoundType.anniu1).onClick = OpenDingDangMao;
 
         // ShunXu runs once the sequence "36145" is entered.
         xuManage.Init(KeyData.level_17, ShunXu);
@@ -94,7 +94,7 @@ public class LevelFrame_17 : LevelFrame
     /// Guarded by isGet, so this runs once per reset. It swaps the sprite and reveals the door
     /// item.
     /// </summary>
-    void IsPlay(GameObject go)
+    void OpenDingDangMao(GameObject go)
     {
         if (isGet)
             return;

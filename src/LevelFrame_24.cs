@@ -54,7 +54,7 @@ public class LevelFrame_24 : LevelFrame
 
     }
 
-    void IsTrue( bool bo)
+    void IsTrue( bool isOn)
     {
         AudioManager.Instance.PlaySound(AudioManager.AudioSoundType.anniu1, false);
         // The puzzle is solved when every "TogTrue" is on and every "Tog" is off. Toggles with

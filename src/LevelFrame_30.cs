@@ -16,7 +16,7 @@ public class LevelFrame_30 : LevelFrame
 	public GameObject keyBtn;
 	public RectTransform grid;
 
-	private Vector2 lodPos;
+	private Vector2 oldPos;
 	private string pwd;
 	private string keyMima;
 
@@ -54,8 +54,8 @@ public class LevelFrame_30 : LevelFrame
 	{
 		AudioManager.Instance.PlaySound(AudioManager.AudioSoundType.anniu1);
 		pwd += num;
-		string tmpKey = keyMima.Substring(0, pwd.Length);
-		if (pwd.Equals(tmpKey))
+		string prefix = keyMima.Substring(0, pwd.Length);
+		if (pwd.Equals(prefix))
 		{
 			if (pwd.Length >= keyMima.Length)
 			{

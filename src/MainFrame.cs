@@ -99,11 +99,11 @@ public class MainFrame : Frame
     }
 
     /// <summary>显示/隐藏按钮</summary>
-    void ShowHideBtn(bool bo)
+    void ShowHideBtn(bool isShow)
     {
-        audioBtn.gameObject.SetActive(bo);
-        startBtn.SetActive(bo);
-        dianZanBtn.SetActive(bo);
+        audioBtn.gameObject.SetActive(isShow);
+        startBtn.SetActive(isShow);
+        dianZanBtn.SetActive(isShow);
 
     }
 }

@@ -76,9 +76,9 @@ public class MenuFrame : Frame
 				GameObject obj = Instantiate(prefab.gameObject, grid);
 				obj.name = "Item" + i;
 				obj.SetActive(true);
-				SlotGoodsItem scr = GameTool.GetCom<SlotGoodsItem>(obj);
-				scr.Init();
-				goodsItems.Add(scr);
+				SlotGoodsItem slot = GameTool.GetCom<SlotGoodsItem>(obj);
+				slot.Init();
+				goodsItems.Add(slot);
 			}
 		}
 

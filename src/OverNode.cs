@@ -54,11 +54,11 @@ public class OverNode : Node
 		curLevel = level;
 	}
 
-	void ShowBtn(bool bo)
+	void ShowBtn(bool isShow)
 	{
-		resetBtn.SetActive(bo);
-		homeBtn.SetActive(bo);
-		nextBtn.SetActive(bo);
+		resetBtn.SetActive(isShow);
+		homeBtn.SetActive(isShow);
+		nextBtn.SetActive(isShow);
 	}
 
 	/// <summary>

@@ -42,12 +42,12 @@ public class RotateCursorItem : MonoBehaviour
     {
         // The 0.001 nudge stops a value like 89.9999 from truncating to 89. Values above 180 map
         // into the -179..180 range so angle can be negative; for example 270 becomes -90.
-        int num = (int)(cursor.localEulerAngles.z + 0.001f);
-        if (num > 180)
+        int curAngle = (int)(cursor.localEulerAngles.z + 0.001f);
+        if (curAngle > 180)
         {
-            num -= 360;
+            curAngle -= 360;
         }
-        return angle == num;
+        return angle == curAngle;
     }
     #endregion
 }

@@ -12,7 +12,7 @@ public class SelectLevelItem : MonoBehaviour, IPointerClickHandler
 	public Color color;
 
 	MainFrame frame;
-	bool isOn = true;
+	bool isUnlock = true;
 
 	public void Init(int num, MainFrame frame)
 	{
@@ -25,7 +25,7 @@ public class SelectLevelItem : MonoBehaviour, IPointerClickHandler
 		{
 			GetComponent<Image>().color = color;
 			index.color = color;
-			isOn = false;
+			isUnlock = false;
 		}
 
 	}
@@ -34,7 +34,7 @@ public class SelectLevelItem : MonoBehaviour, IPointerClickHandler
 
 	public void OnPointerClick(PointerEventData eventData)
 	{
-		if (isOn)
+		if (isUnlock)
 		{
 			// The first tap selects the item and a second tap on the same item opens its level
 			// frame.

@@ -35,8 +35,8 @@ public class ShunXuManage : MonoBehaviour
     void SetPwd(string num)
     {
         pwd += num;
-        string temp = keyMima.Substring(0, pwd.Length);
-        if (pwd == temp)
+        string prefix = keyMima.Substring(0, pwd.Length);
+        if (pwd == prefix)
         {
             if (pwd.Length >= mimalength)
             {

@@ -30,7 +30,7 @@ public class SlotGoodsItem : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
     }
     public void OnEndDrag(PointerEventData eventData)
     {
-        ValueGoodsPos(eventData);
+        DropGoods(eventData);
     }
     public void OnPointerClick(PointerEventData eventData)
     {
@@ -101,7 +101,7 @@ public class SlotGoodsItem : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
         }
     }
 
-    void ValueGoodsPos(PointerEventData data)
+    void DropGoods(PointerEventData data)
     {
         if (isGoods)
         {

@@ -71,7 +71,7 @@ public class TuKeyDianJi : MonoBehaviour
 /// </summary>
 public class TuKeyDrag : MonoBehaviour
 {
-    Vector3 lodPos;
+    Vector3 oldPos;
     public GameObject dragGo;
     public RectTransform grid;
     CallBack<string> call;
@@ -86,25 +86,25 @@ public class TuKeyDrag : MonoBehaviour
     private void OnDragStart(GameObject go, UnityEngine.EventSystems.PointerEventData eventData)
     {
         RectTransform rect = go.GetComponent<RectTransform>();
-        lodPos = rect.localPosition;
+        oldPos = rect.localPosition;
     }
     private void OnDrag(GameObject go, UnityEngine.EventSystems.PointerEventData eventData)
     {
         RectTransform rect = go.GetComponent<RectTransform>();
-        Vector2 temp;
-        if (RectTransformUtility.ScreenPointToLocalPointInRectangle((RectTransform)rect.parent, eventData.position, Camera.main, out temp))
+        Vector2 localPoint;
+        if (RectTransformUtility.ScreenPointToLocalPointInRectangle((RectTransform)rect.parent, eventData.position, Camera.main, out localPoint))
         {
             // Keeping the current x limits the drag to the vertical axis.
-            temp.x = rect.localPosition.x;
-            if (temp.y > 0)
+            localPoint.x = rect.localPosition.x;
+            if (localPoint.y > 0)
             {
-                temp.y = 0;
+                localPoint.y = 0;
             }
-            if (temp.y < -grid.rect.height)
+            if (localPoint.y < -grid.rect.height)
             {
-                temp.y = -grid.rect.height;
+                localPoint.y = -grid.rect.height;
             }
-            rect.localPosition = temp;
+            rect.localPosition = localPoint;
         }
     }
     private void OnDragEnd(GameObject go, UnityEngine.EventSystems.PointerEventData eventData)
@@ -112,7 +112,7 @@ public class TuKeyDrag : MonoBehaviour
         RectTransform rect = go.GetComponent<RectTransform>();
         // The handle always returns to where the drag started. The callback receives this
         // component's object name, not the dragged handle's name.
-        rect.localPosition = lodPos;
+        rect.localPosition = oldPos;
         if (call != null)
         {
             call(gameObject.name);
@@ -201,11 +201,11 @@ public class TuKeyLeiJia : MonoBehaviour
     CallBack call;
     char trueNum;
 
-    public void Init(char num, CallBack callBack)
+    public void Init(char digit, CallBack callBack)
     {
         // Sync runs before trueNum is set, so the wheel always starts showing 0.
         Sync();
-        trueNum = num;
+        trueNum = digit;
         call = callBack;
         UGUIEventListener.Get(gameObject, AudioManager.AudioSoundType.anniu1).onClick = delegate (GameObject go)
         {
@@ -385,8 +385,8 @@ public class TuKeyManager : MonoBehaviour
         {
             case TuType.DianJi:
                 // The door opens only when no toggle is in a wrong state.
-                TuKeyDianJi k1 = tuKeyDianJis.Find(p => !p.IsTrue());
-                if (k1 == null)
+                TuKeyDianJi wrongDianJi = tuKeyDianJis.Find(p => !p.IsTrue());
+                if (wrongDianJi == null)
                 {
                     OpenDoor();
                 }
@@ -396,8 +396,8 @@ public class TuKeyManager : MonoBehaviour
                 string trueKey = KeyData.level_4;
                 // The same prefix check applies: a wrong tap clears the entry, and a full-length
                 // match opens the door.
-                string temp = trueKey.Substring(0, Math.Min(shuRuMiMa.Length, trueKey.Length));
-                if (temp == shuRuMiMa)
+                string prefix = trueKey.Substring(0, Math.Min(shuRuMiMa.Length, trueKey.Length));
+                if (prefix == shuRuMiMa)
                 {
                     if (shuRuMiMa.Length == trueKey.Length)
                     {
@@ -410,18 +410,18 @@ public class TuKeyManager : MonoBehaviour
                 }
                 break;
             case TuType.YiDong:
-                // Sliders must be pulled in the order given by truekey. A correct pull turns its
+                // Sliders must be pulled in the order given by trueOrder. A correct pull turns its
                 // title green and locks the slider. A wrong pull turns it red, clears the entry,
                 // and resets every slider after 0.4 s.
                 pwd += go.name;
-                string truekey = KeyData.level_12;
-                string tempstr2 = truekey.Substring(0, pwd.Length);
-                if (pwd == tempstr2)
+                string trueOrder = KeyData.level_12;
+                string orderPrefix = trueOrder.Substring(0, pwd.Length);
+                if (pwd == orderPrefix)
                 {
                     go.GetComponent<TuKeyYiDong>().SetTitle(false);
                     // Once the whole order is pulled, the callback runs after the controller's
                     // wait time.
-                    if (pwd.Length >= truekey.Length)
+                    if (pwd.Length >= trueOrder.Length)
                     {
                         if (call != null)
                         {
@@ -444,8 +444,8 @@ public class TuKeyManager : MonoBehaviour
                 }
                 break;
             case TuType.LeiJia:
-                TuKeyLeiJia k5 = tuKeyLeiJias.Find(p => !p.IsTrue());
-                if (k5 == null)
+                TuKeyLeiJia wrongLeiJia = tuKeyLeiJias.Find(p => !p.IsTrue());
+                if (wrongLeiJia == null)
                 {
                     OpenDoor();
                 }
@@ -512,9 +512,9 @@ public class TuKeyYiDong : MonoBehaviour
             return;
         }
 
-        float time = slider.value;
-        slider.value = time > ratio ? slider.maxValue : slider.minValue;
-        if (time > ratio)
+        float value = slider.value;
+        slider.value = value > ratio ? slider.maxValue : slider.minValue;
+        if (value > ratio)
         {
             if (call != null)
             {
