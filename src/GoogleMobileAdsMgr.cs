@@ -108,7 +108,7 @@ public class GoogleMobileAdsMgr : MonoBehaviour {
             BannerView.Destroy();
         }
 
-                BannerView = new BannerView(_bannerAdId, AdSize.SmartBanner, AdPosition.Bottom);
+        BannerView = new BannerView(_bannerAdId, AdSize.SmartBanner, AdPosition.Bottom);
         BannerView.Hide();
 
         BannerView.OnAdLoaded += HandleBannerAdLoad;

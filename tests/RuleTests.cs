@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The rules the jobs rest on.
+// The rules the game rests on, apart from the level puzzles.
 public class RuleTests
 {
     static T Make<T>(string name, Transform parent = null) where T : Component

@@ -5,8 +5,8 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs around the levels, played as the player would.
-public class JobTests
+// The start and what the player does around the levels, played as the player would.
+public class FlowTests
 {
     [Fact]
     public void StartOpensTheMainFrameWithMusicDataAndAds()
