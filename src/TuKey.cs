@@ -394,7 +394,7 @@ public class TuKeyManager : MonoBehaviour
             case TuType.ShuRu:
                 shuRuMiMa += go.name;
                 string trueKey = KeyData.level_4;
-                // The same prefix check applies: a wrong tap clears the entry, and a full-length
+                // A tap that leaves the entry no prefix of the key clears it, and a full-length
                 // match opens the door.
                 string prefix = trueKey.Substring(0, Math.Min(shuRuMiMa.Length, trueKey.Length));
                 if (prefix == shuRuMiMa)
