@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class KeyData : Singleton<KeyData>
 {
-    public const int Level_2 = 2713;
+    public const int level_2 = 2713;
     /// <summary>
     /// Null until Init runs.
     /// </summary>

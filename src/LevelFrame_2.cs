@@ -11,7 +11,7 @@ public class LevelFrame_2 : LevelFrame
         base.Open();
         // The lock takes code "2713" with no solve callback. CanShow_Num 4 matches its four
         // digits.
-        numKeyManager.Init(KeyData.Level_2.ToString(), null);
+        numKeyManager.Init(KeyData.level_2.ToString(), null);
         numKeyManager.CanShow_Num = 4;
 
         UGUIEventListener.Get(xiangkuangBtn, AudioManager.AudioSoundType.anniu1).onClick = go =>
