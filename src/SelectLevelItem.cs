@@ -40,8 +40,8 @@ public class SelectLevelItem : MonoBehaviour, IPointerClickHandler
 			// frame.
 			if (frame.CurLevelItem == this)
 			{
-				AudioManager.Instance.PlayTempSound(AudioManager.AudioSoundType.jiguan);
 				FrameManager.Instance.OpenFrame("LevelFrame_" + index.text, true, "LevelFrame_" + index.text);
+				AudioManager.Instance.PlayTempSound(AudioManager.AudioSoundType.jiguan);
 			}
 			else
 			{

@@ -58,6 +58,7 @@ public class FlowTests
         Assert.NotEqual(Color.white, Game.Get<Text>("1/index").color);
         Game.Play("click 1");
         Assert.Equal("LevelFrame_1", Game.Level.name);
+        Assert.True(Game.Get<AudioSource>("jiguan").isPlaying);
     }
 
     [Fact]
